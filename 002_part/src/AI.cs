@@ -1,0 +1,26 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class AI : MonoBehaviour
+{
+	public GameObject[] kohteet;
+	private NavMeshAgent agent;
+	public GameObject maaTasaIte;
+	public virtual void Start()
+	{
+		bool a = true;
+		// Path finding starts only when the intro flag is set at start-up; otherwise the agent is
+		// never fetched and stays null.
+		if (globalVariables.intro == a) kongonLuo();
+	}
+	public virtual void kongonLuo()
+	{
+		agent = this.GetComponent<NavMeshAgent>();
+		// Requires a NavMeshAgent on this object and at least one target in kohteet.
+		agent.SetDestination(kohteet[0].transform.position);
+	}
+	public virtual void Main()
+	{
+	}
+}

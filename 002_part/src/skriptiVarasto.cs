@@ -1,0 +1,560 @@
+[System.Serializable]
+public class skriptiVarasto : UnityEngine.MonoBehaviour
+{
+    public UnityEngine.GameObject sunScoreTxt;
+    public UnityEngine.GameObject senseiTxt;
+    public UnityEngine.GameObject YourNewRecord;
+    public UnityEngine.GameObject TryAgainNappi;
+    public UnityEngine.GameObject ContinueNappi;
+    public float bpm;
+    public UnityEngine.Texture2D palkkiYlos;
+    public UnityEngine.Texture2D palkkiAlas;
+    public float scoreTime;
+    public UnityEngine.AudioClip kongo;
+    public UnityEngine.AudioClip kongoII;
+    public UnityEngine.GUISkin bravaVanGUISkin;
+    public string stringToEdit;
+    public string pelaajanNimi;
+    public string parasNimi;
+    public string parasId;
+    public string kokoScoreLista;
+    public float bpmInSeconds;
+    private bool naytaGUI;
+    private bool GUInaytaHighscore;
+    private bool uusiEnnatys;
+    private string pelaajanAikaOn;
+    private bool GUIpelaajanNimi;
+    private int varitaSija;
+    private string parasAika;
+    private int forLoop;
+    private float varjoLeveys;
+    private float scoreAccuracyTrue;
+    private float scoreDifference;
+    private float suhde;
+    private float palkinSuhteellinen;
+    private string sensei;
+    private float scoreAccuracy;
+    private int pisteidenKerroin;
+    private bool naytaTryAgain;
+    private bool annaNimi;
+    private float palkkienValiGrafiikassa;
+    private float palkkienKorkeusGrafiikassa;
+    private float palkkienRako;
+    private bool tryAgain;
+    private string secretKey;
+    public string addScoreUrl;
+    public string highscoreUrl;
+    public string getpositionUrl;
+    public UnityEngine.WWW gp_get;
+    public UnityEngine.WWW hs_get;
+    public float[] metroniminAjat;
+    public float[] pelaajanAjat;
+    public float[] vasenPalkkiPros;
+    public float[] oikeaPalkkiPros;
+    public float[] vasenPalkkiProsA;
+    public float[] oikeaPalkkiProsA;
+    public skriptiVarasto()
+    {
+        secretKey = "YOUR_SECRET_KEY";
+        addScoreUrl = "http://scores.example/MOT/addscore.php?";
+        highscoreUrl = "http://scores.example/MOT/display.php?";
+        getpositionUrl = "http://scores.example/MOT/getposition.php?";
+    }
+    public void Start()
+    {
+        varjoLeveys = UnityEngine.Screen.width / 240;
+        naytaGUI = false;
+        stringToEdit = UnityEngine.PlayerPrefs.GetString("Player Name");
+        if (stringToEdit == string.Empty) stringToEdit = "Name";
+        if (globalVariables.gameMode == 1)
+        {
+            this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(kongoII, 0.54f);
+            globalVariables.gameTempo = UnityEngine.PlayerPrefs.GetInt("Game Tempo");
+            if (globalVariables.gameTempo == 0)
+            {
+                globalVariables.gameTempo = 94;
+                globalVariables.viive = 0.5f;
+            }
+            bpm = globalVariables.gameTempo;
+            bpmInSeconds = 60 / bpm;
+            palkinSuhteellinen = 0.024f;
+            pisteidenKerroin = 1000;
+            StartCoroutine(laskeTarkkuusScoreNow());
+        }
+        if (globalVariables.gameMode == 2) this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(kongo, 0.24f);
+        if (globalVariables.gameMode == 2)
+        {
+            GUInaytaHighscore = false;
+            GUIpelaajanNimi = false;
+            scoreTime = globalVariables.scoreTime;
+            this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(kongoII, 0.54f);
+            laskeTimeScoreNow();
+        }
+    }
+    public void Update()
+    {
+        bool y = true;
+        UnityEngine.UI.Text a = (UnityEngine.UI.Text)sunScoreTxt.GetComponent(typeof(UnityEngine.UI.Text));
+        if (globalVariables.gameMode == 1)
+            if (globalVariables.gameMode == 1 && !GUInaytaHighscore)
+            {
+                if (!uusiEnnatys) a.text = "Your Score\n" + scoreAccuracy.ToString("#") + " ms";
+                if (uusiEnnatys == y) a.text = "Your new record!\n" + scoreAccuracy.ToString("#") + " ms";
+                UnityEngine.UI.Text x = (UnityEngine.UI.Text)senseiTxt.GetComponent(typeof(UnityEngine.UI.Text));
+                x.text = sensei;
+            }
+            else
+            {
+                TryAgainNappi.SetActive(true);
+                a.text = string.Empty;
+            }
+        if (globalVariables.gameMode == 2)
+            if (GUIpelaajanNimi == y)
+            {
+                TryAgainNappi.SetActive(false);
+                if (uusiEnnatys == y) YourNewRecord.SetActive(true);
+                a.text = pelaajanAikaOn;
+            }
+            else
+            {
+                TryAgainNappi.SetActive(true);
+                YourNewRecord.SetActive(false);
+                a.text = string.Empty;
+            }
+    }
+    public void NappiTryAgain()
+    {
+        bool a = true;
+        if (GUInaytaHighscore == a)
+        {
+            if (globalVariables.gameMode == 1) UnityEngine.Application.LoadLevel("24taps");
+            if (globalVariables.gameMode == 2) UnityEngine.Application.LoadLevel("endless");
+        }
+        else if (globalVariables.gameMode == 1 && naytaTryAgain == a) StartCoroutine(ONLYtallennaPelaajanNimiJaScore24TAPS());
+    }
+    public void NappiContinue()
+    {
+        bool a = true;
+        if (GUInaytaHighscore == a) UnityEngine.Application.LoadLevel("mode");
+        else
+        {
+            if (globalVariables.gameMode == 1) StartCoroutine(tallennaPelaajanNimiJaScore24TAPS());
+            if (globalVariables.gameMode == 2 && GUIpelaajanNimi == a) StartCoroutine(ENDLESStallenna());
+        }
+    }
+    public void OnGUI()
+    {
+        bool a = true;
+        if (naytaGUI)
+        {
+            if (globalVariables.gameMode == 1)
+            {
+                if (globalVariables.gameMode == 1 && GUInaytaHighscore == a) naytaHighscore();
+                if (globalVariables.gameMode == 1 && !GUInaytaHighscore)
+                {
+                    palkkienValiGrafiikassa = UnityEngine.Screen.width / 64 * 2;
+                    palkkienKorkeusGrafiikassa = UnityEngine.Screen.height * 0.34f;
+                    palkkienRako = 25f;
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[0] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[0]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 1 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[1] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 1 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[1]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 2 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[2] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 2 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[2]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 3 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[3] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 3 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[3]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 4 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[4] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 4 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[4]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 5 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[5] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 5 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[5]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 6 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[6] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 6 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[6]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 7 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[7] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 7 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[7]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 8 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[8] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 8 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[8]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 9 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[9] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 9 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[9]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 10 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[10] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 10 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[10]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 11 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[11] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 11 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[11]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 12 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[12] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 12 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[12]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 13 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[13] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 13 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[13]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 14 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[14] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 14 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[14]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 15 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[15] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 15 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[15]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 16 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[16] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 16 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[16]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 17 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[17] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 17 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[17]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 18 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[18] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 18 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[18]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 19 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[19] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 19 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[19]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 20 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[20] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 20 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[20]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 21 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[21] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 21 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[21]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 22 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[22] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 22 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[22]), palkkiAlas);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 23 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[23] * -1), palkkiYlos);
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 23 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[23]), palkkiAlas);
+                    if (annaNimi)
+                    {
+                        UnityEngine.GUI.skin = bravaVanGUISkin;
+                        bravaVanGUISkin.textField.fontSize = UnityEngine.Screen.height / 11;
+                        stringToEdit = UnityEngine.GUI.TextField(new UnityEngine.Rect(0, UnityEngine.Screen.height / 1.81f, UnityEngine.Screen.width, UnityEngine.Screen.height / 5), stringToEdit, 24);
+                    }
+                }
+            }
+            if (globalVariables.gameMode == 2)
+            {
+                UnityEngine.GUI.skin = bravaVanGUISkin;
+                if (GUInaytaHighscore == a) naytaHighscore();
+                if (GUIpelaajanNimi == a)
+                {
+                    bravaVanGUISkin.textField.fontSize = UnityEngine.Screen.height / 11;
+                    stringToEdit = UnityEngine.GUI.TextField(new UnityEngine.Rect(0, UnityEngine.Screen.height / 1.81f, UnityEngine.Screen.width, UnityEngine.Screen.height / 5), stringToEdit, 24);
+                }
+            }
+        }
+    }
+    public void laskeTimeScoreNow()
+    {
+        parasAika = "BestTimeLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
+        UnityEngine.Debug.Log("parasAika = " + parasAika);
+        UnityEngine.Debug.Log("PlayerPrefs.GetFloat(parasAika) = " + UnityEngine.PlayerPrefs.GetFloat(parasAika));
+        if (UnityEngine.PlayerPrefs.GetFloat(parasAika) == 0)
+        {
+            UnityEngine.PlayerPrefs.SetFloat(parasAika, scoreTime);
+            uusiEnnatys = true;
+            UnityEngine.Debug.Log("Ennätys ok! Eka aika.");
+        }
+        if (!(scoreTime <= UnityEngine.PlayerPrefs.GetFloat(parasAika)))
+        {
+            UnityEngine.Debug.Log("Ennätys ok! Parempi kuin ennen.");
+            uusiEnnatys = true;
+            UnityEngine.PlayerPrefs.SetFloat(parasAika, scoreTime);
+        }
+        if (!(scoreTime < 3600)) pelaajanAikaOn = "Time: " + UnityEngine.Mathf.Floor(scoreTime / 3600).ToString("00") + ":" + UnityEngine.Mathf.Floor((scoreTime % 3600) / 60).ToString("00") + ":" + UnityEngine.Mathf.Floor((scoreTime % 3600) % 60).ToString("00");
+        else pelaajanAikaOn = "Time: " + UnityEngine.Mathf.Floor((scoreTime % 3600) / 60).ToString("00") + ":" + UnityEngine.Mathf.Floor((scoreTime % 3600) % 60).ToString("00");
+        GUIpelaajanNimi = true;
+        naytaGUI = true;
+    }
+    public System.Collections.IEnumerator ENDLESStallenna()
+    {
+        int id = default;
+        bool a = true;
+        UnityEngine.Debug.Log("function ENDLESStallenna()");
+        naytaGUI = false;
+        GUIpelaajanNimi = false;
+        UnityEngine.PlayerPrefs.SetString("Player Name", stringToEdit);
+        pelaajanNimi = stringToEdit;
+        string hash = md5functions.Md5Sum(pelaajanNimi + scoreTime + globalVariables.gameTempo + globalVariables.gameMode + secretKey);
+        string addscore_url = addScoreUrl + "name=" + UnityEngine.WWW.EscapeURL(pelaajanNimi) + "&score=" + scoreTime + "&bpm=" + globalVariables.gameTempo + "&game_mode=" + globalVariables.gameMode + "&hash=" + hash + "&platform=3";
+        UnityEngine.WWW as_get = new UnityEngine.WWW(addscore_url);
+        yield return as_get;
+        if (!string.IsNullOrEmpty(as_get.error)) UnityEngine.MonoBehaviour.print("There was an error posting the high score: " + as_get.error);
+        else
+        {
+            id = default(int);
+            string highscore_url = highscoreUrl;
+            if (int.TryParse(as_get.text, out id)) highscore_url = highscoreUrl + "id=" + id;
+            else highscore_url = highscoreUrl;
+            globalVariables.highscore_url = highscore_url;
+        }
+        globalVariables.madeToTop10 = false;
+        globalVariables.worldRecord = false;
+        getpositionUrl = getpositionUrl + "id=" + id + "&order=desc";
+        gp_get = new UnityEngine.WWW(getpositionUrl);
+        yield return gp_get;
+        if (!string.IsNullOrEmpty(gp_get.error)) UnityEngine.MonoBehaviour.print("There was an error getting the high score: " + gp_get.error);
+        else
+        {
+            int theInt = UnityScript.Lang.UnityBuiltins.parseInt(gp_get.text);
+            varitaSija = 100;
+            if (theInt < 11 && theInt > 1)
+            {
+                globalVariables.madeToTop10 = true;
+                varitaSija = theInt;
+            }
+            if (theInt == 1)
+            {
+                globalVariables.madeToTop10 = true;
+                globalVariables.worldRecord = true;
+                varitaSija = theInt;
+            }
+        }
+        if (uusiEnnatys == a)
+        {
+            parasNimi = "BestNameLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
+            parasId = "BestIdLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
+            UnityEngine.PlayerPrefs.SetString(parasNimi, pelaajanNimi);
+            UnityEngine.PlayerPrefs.SetInt(parasId, id);
+        }
+        if (!globalVariables.madeToTop10) highscoreUrl = globalVariables.highscore_url + "&order=desc";
+        if (globalVariables.madeToTop10 == a) highscoreUrl = highscoreUrl + "bpm=" + globalVariables.gameTempo + "&game_mode=" + globalVariables.gameMode + "&order=desc";
+        kokoScoreLista = "Loading scores\n(Internet access required)";
+        hs_get = new UnityEngine.WWW(highscoreUrl);
+        yield return hs_get;
+        if (!string.IsNullOrEmpty(hs_get.error)) UnityEngine.MonoBehaviour.print("There was an error getting the high score: " + hs_get.error);
+        else kokoScoreLista = hs_get.text;
+        GUInaytaHighscore = true;
+        naytaGUI = true;
+    }
+    public void naytaHighscore()
+    {
+        bool x = true;
+        string[] a = kokoScoreLista.Split("\n"[0]);
+        UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(UnityEngine.Screen.width / 340, UnityEngine.Screen.width / 340 + UnityEngine.Screen.height / 7, UnityEngine.Screen.width, UnityEngine.Screen.height / 1.169f));
+        UnityEngine.GUI.skin = bravaVanGUISkin;
+        bravaVanGUISkin.box.fontSize = UnityEngine.Screen.height / 19;
+        for (forLoop = 0; forLoop < a.Length; UnityEngine.GUILayout.Box(a[forLoop], UnityEngine.GUILayout.Height(UnityEngine.Screen.height / 16)), forLoop++) bravaVanGUISkin.box.normal.textColor = UnityEngine.Color.black;
+        UnityEngine.GUILayout.EndArea();
+        UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(0, UnityEngine.Screen.height / 7, UnityEngine.Screen.width, UnityEngine.Screen.height / 1.169f));
+        forLoop = 0;
+        while (forLoop < a.Length)
+        {
+            bravaVanGUISkin.box.normal.textColor = UnityEngine.Color.white;
+            if (globalVariables.madeToTop10 == x && forLoop == varitaSija - 1) bravaVanGUISkin.box.normal.textColor = UnityEngine.Color.yellow;
+            if (!globalVariables.madeToTop10 && !globalVariables.worldRecord && forLoop == 3 && varitaSija == 100) bravaVanGUISkin.box.normal.textColor = UnityEngine.Color.yellow;
+            UnityEngine.GUILayout.Box(a[forLoop], UnityEngine.GUILayout.Height(UnityEngine.Screen.height / 16));
+            forLoop++;
+        }
+        UnityEngine.GUILayout.EndArea();
+    }
+    public System.Collections.IEnumerator laskeTarkkuusScoreNow()
+    {
+        TryAgainNappi.SetActive(false);
+        ContinueNappi.SetActive(false);
+        naytaGUI = true;
+        metroniminAjat[0] = globalVariables.metronomiAika0;
+        metroniminAjat[1] = globalVariables.metronomiAika1;
+        metroniminAjat[2] = globalVariables.metronomiAika2;
+        metroniminAjat[3] = globalVariables.metronomiAika3;
+        metroniminAjat[4] = globalVariables.metronomiAika4;
+        metroniminAjat[5] = globalVariables.metronomiAika5;
+        metroniminAjat[6] = globalVariables.metronomiAika6;
+        metroniminAjat[7] = globalVariables.metronomiAika7;
+        metroniminAjat[8] = globalVariables.metronomiAika8;
+        metroniminAjat[9] = globalVariables.metronomiAika9;
+        metroniminAjat[10] = globalVariables.metronomiAika10;
+        metroniminAjat[11] = globalVariables.metronomiAika11;
+        metroniminAjat[12] = globalVariables.metronomiAika12;
+        metroniminAjat[13] = globalVariables.metronomiAika13;
+        metroniminAjat[14] = globalVariables.metronomiAika14;
+        metroniminAjat[15] = globalVariables.metronomiAika15;
+        metroniminAjat[16] = globalVariables.metronomiAika16;
+        metroniminAjat[17] = globalVariables.metronomiAika17;
+        metroniminAjat[18] = globalVariables.metronomiAika18;
+        metroniminAjat[19] = globalVariables.metronomiAika19;
+        metroniminAjat[20] = globalVariables.metronomiAika20;
+        metroniminAjat[21] = globalVariables.metronomiAika21;
+        metroniminAjat[22] = globalVariables.metronomiAika22;
+        metroniminAjat[23] = globalVariables.metronomiAika23;
+        pelaajanAjat[0] = globalVariables.pelaajanAika0;
+        pelaajanAjat[1] = globalVariables.pelaajanAika1;
+        pelaajanAjat[2] = globalVariables.pelaajanAika2;
+        pelaajanAjat[3] = globalVariables.pelaajanAika3;
+        pelaajanAjat[4] = globalVariables.pelaajanAika4;
+        pelaajanAjat[5] = globalVariables.pelaajanAika5;
+        pelaajanAjat[6] = globalVariables.pelaajanAika6;
+        pelaajanAjat[7] = globalVariables.pelaajanAika7;
+        pelaajanAjat[8] = globalVariables.pelaajanAika8;
+        pelaajanAjat[9] = globalVariables.pelaajanAika9;
+        pelaajanAjat[10] = globalVariables.pelaajanAika10;
+        pelaajanAjat[11] = globalVariables.pelaajanAika11;
+        pelaajanAjat[12] = globalVariables.pelaajanAika12;
+        pelaajanAjat[13] = globalVariables.pelaajanAika13;
+        pelaajanAjat[14] = globalVariables.pelaajanAika14;
+        pelaajanAjat[15] = globalVariables.pelaajanAika15;
+        pelaajanAjat[16] = globalVariables.pelaajanAika16;
+        pelaajanAjat[17] = globalVariables.pelaajanAika17;
+        pelaajanAjat[18] = globalVariables.pelaajanAika18;
+        pelaajanAjat[19] = globalVariables.pelaajanAika19;
+        pelaajanAjat[20] = globalVariables.pelaajanAika20;
+        pelaajanAjat[21] = globalVariables.pelaajanAika21;
+        pelaajanAjat[22] = globalVariables.pelaajanAika22;
+        pelaajanAjat[23] = globalVariables.pelaajanAika23;
+        scoreAccuracyTrue = 0;
+        scoreDifference = 0;
+        scoreAccuracyTrue = 0;
+        scoreDifference = 0;
+        forLoop = 0;
+        while (forLoop < 24)
+        {
+            if (!(pelaajanAjat[forLoop] >= metroniminAjat[forLoop] + globalVariables.viive))
+            {
+                scoreAccuracyTrue += (metroniminAjat[forLoop] + globalVariables.viive) - pelaajanAjat[forLoop];
+                if (!((metroniminAjat[forLoop] + globalVariables.viive) - pelaajanAjat[forLoop] <= scoreDifference)) scoreDifference = (metroniminAjat[forLoop] + globalVariables.viive) - pelaajanAjat[forLoop];
+            }
+            if (!(pelaajanAjat[forLoop] <= metroniminAjat[forLoop] + globalVariables.viive))
+            {
+                scoreAccuracyTrue += pelaajanAjat[forLoop] - (metroniminAjat[forLoop] + globalVariables.viive);
+                if (!(pelaajanAjat[forLoop] - (metroniminAjat[forLoop] + globalVariables.viive) <= scoreDifference)) scoreDifference = pelaajanAjat[forLoop] - (metroniminAjat[forLoop] + globalVariables.viive);
+            }
+            if (pelaajanAjat[forLoop] == metroniminAjat[forLoop] + globalVariables.viive) scoreAccuracyTrue += 0;
+            forLoop++;
+        }
+        suhde = UnityEngine.Mathf.Ceil(scoreDifference / bpmInSeconds) * bpmInSeconds;
+        forLoop = 0;
+        while (forLoop < 24)
+        {
+            if (!(pelaajanAjat[forLoop] >= metroniminAjat[forLoop] + globalVariables.viive))
+            {
+                vasenPalkkiPros[forLoop] = ((metroniminAjat[forLoop] + globalVariables.viive) - pelaajanAjat[forLoop]) / suhde;
+                oikeaPalkkiPros[forLoop] = 0;
+            }
+            if (!(pelaajanAjat[forLoop] <= metroniminAjat[forLoop] + globalVariables.viive))
+            {
+                oikeaPalkkiPros[forLoop] = (pelaajanAjat[forLoop] - (metroniminAjat[forLoop] + globalVariables.viive)) / suhde;
+                vasenPalkkiPros[forLoop] = 0;
+            }
+            forLoop++;
+        }
+        forLoop = 0;
+        while (forLoop < oikeaPalkkiPros.Length)
+        {
+            while (vasenPalkkiPros[forLoop] > vasenPalkkiProsA[forLoop])
+            {
+                vasenPalkkiProsA[forLoop] = vasenPalkkiProsA[forLoop] + palkinSuhteellinen;
+                sensei = "Too fast!";
+                yield return new UnityEngine.WaitForSeconds(0.00002f);
+            }
+            while (oikeaPalkkiPros[forLoop] > oikeaPalkkiProsA[forLoop])
+            {
+                oikeaPalkkiProsA[forLoop] = oikeaPalkkiProsA[forLoop] + palkinSuhteellinen;
+                sensei = "Too slow!";
+                yield return new UnityEngine.WaitForSeconds(0.00002f);
+            }
+            if (!(pelaajanAjat[forLoop] >= metroniminAjat[forLoop] + globalVariables.viive)) scoreAccuracy += ((metroniminAjat[forLoop] + globalVariables.viive) - pelaajanAjat[forLoop]) * pisteidenKerroin;
+            if (!(pelaajanAjat[forLoop] <= metroniminAjat[forLoop] + globalVariables.viive)) scoreAccuracy += (pelaajanAjat[forLoop] - (metroniminAjat[forLoop] + globalVariables.viive)) * pisteidenKerroin;
+            if (!(vasenPalkkiProsA[forLoop] <= vasenPalkkiPros[forLoop])) vasenPalkkiProsA[forLoop] = vasenPalkkiPros[forLoop];
+            if (!(oikeaPalkkiProsA[forLoop] <= oikeaPalkkiPros[forLoop])) oikeaPalkkiProsA[forLoop] = oikeaPalkkiPros[forLoop];
+            forLoop++;
+        }
+        scoreAccuracy = scoreAccuracyTrue * pisteidenKerroin;
+        scoreTime = scoreAccuracyTrue;
+        sensei = string.Empty;
+        UnityEngine.Debug.Log("TALLENNA 24 LOKAALIT");
+        parasAika = "BestTimeLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
+        if (UnityEngine.PlayerPrefs.GetFloat(parasAika) == 0)
+        {
+            UnityEngine.PlayerPrefs.SetFloat(parasAika, scoreTime);
+            uusiEnnatys = true;
+        }
+        if (!(scoreTime >= UnityEngine.PlayerPrefs.GetFloat(parasAika)))
+        {
+            uusiEnnatys = true;
+            UnityEngine.PlayerPrefs.SetFloat(parasAika, scoreTime);
+        }
+        ContinueNappi.SetActive(true);
+        naytaTryAgain = true;
+        annaNimi = true;
+    }
+    public System.Collections.IEnumerator ONLYtallennaPelaajanNimiJaScore24TAPS()
+    {
+        bool a = true;
+        naytaGUI = false;
+        parasAika = "BestTimeLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
+        if (UnityEngine.PlayerPrefs.GetFloat(parasAika) == 0)
+        {
+            UnityEngine.PlayerPrefs.SetFloat(parasAika, scoreTime);
+            uusiEnnatys = true;
+        }
+        if (!(scoreTime >= UnityEngine.PlayerPrefs.GetFloat(parasAika)))
+        {
+            uusiEnnatys = true;
+            UnityEngine.PlayerPrefs.SetFloat(parasAika, scoreTime);
+        }
+        if (uusiEnnatys == a)
+        {
+            parasNimi = "BestNameLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
+            parasId = "BestIdLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
+            UnityEngine.PlayerPrefs.SetString(parasNimi, pelaajanNimi);
+        }
+        UnityEngine.PlayerPrefs.SetString("Player Name", stringToEdit);
+        pelaajanNimi = stringToEdit;
+        string hash = md5functions.Md5Sum(pelaajanNimi + scoreTime + globalVariables.gameTempo + globalVariables.gameMode + secretKey);
+        string addscore_url = addScoreUrl + "name=" + UnityEngine.WWW.EscapeURL(pelaajanNimi) + "&score=" + scoreTime + "&bpm=" + globalVariables.gameTempo + "&game_mode=" + globalVariables.gameMode + "&hash=" + hash + "&platform=3";
+        UnityEngine.WWW as_get = new UnityEngine.WWW(addscore_url);
+        yield return as_get;
+        if (!string.IsNullOrEmpty(as_get.error)) UnityEngine.MonoBehaviour.print("There was an error posting the high score: " + as_get.error);
+        else if (uusiEnnatys == a)
+        {
+            int id2;
+            id2 = default(int);
+            if (int.TryParse(as_get.text, out id2)) UnityEngine.PlayerPrefs.SetInt(parasId, id2);
+        }
+        UnityEngine.Application.LoadLevel("24taps");
+    }
+    public System.Collections.IEnumerator tallennaPelaajanNimiJaScore24TAPS()
+    {
+        int id = default;
+        bool a = true;
+        naytaGUI = false;
+        UnityEngine.PlayerPrefs.SetString("Player Name", stringToEdit);
+        pelaajanNimi = stringToEdit;
+        string hash = md5functions.Md5Sum(pelaajanNimi + scoreTime + globalVariables.gameTempo + globalVariables.gameMode + secretKey);
+        string addscore_url = addScoreUrl + "name=" + UnityEngine.WWW.EscapeURL(pelaajanNimi) + "&score=" + scoreTime + "&bpm=" + globalVariables.gameTempo + "&game_mode=" + globalVariables.gameMode + "&hash=" + hash + "&platform=3";
+        UnityEngine.WWW as_get = new UnityEngine.WWW(addscore_url);
+        yield return as_get;
+        if (!string.IsNullOrEmpty(as_get.error)) UnityEngine.MonoBehaviour.print("There was an error posting the high score: " + as_get.error);
+        else
+        {
+            id = default(int);
+            string highscore_url = highscoreUrl;
+            if (int.TryParse(as_get.text, out id)) highscore_url = highscoreUrl + "id=" + id;
+            else highscore_url = highscoreUrl;
+            globalVariables.highscore_url = highscore_url;
+        }
+        globalVariables.madeToTop10 = false;
+        globalVariables.worldRecord = false;
+        string getpositionUrl = this.getpositionUrl + "id=" + id + "&order=asc";
+        gp_get = new UnityEngine.WWW(getpositionUrl);
+        yield return gp_get;
+        if (!string.IsNullOrEmpty(gp_get.error)) UnityEngine.MonoBehaviour.print("There was an error getting the high score: " + gp_get.error);
+        else
+        {
+            int theInt = UnityScript.Lang.UnityBuiltins.parseInt(gp_get.text);
+            varitaSija = 100;
+            if (theInt < 11 && theInt > 1)
+            {
+                globalVariables.madeToTop10 = true;
+                globalVariables.SijoitusListalla = theInt;
+                varitaSija = theInt;
+            }
+            if (theInt == 1)
+            {
+                globalVariables.madeToTop10 = true;
+                globalVariables.worldRecord = true;
+                globalVariables.SijoitusListalla = theInt;
+                varitaSija = theInt;
+            }
+        }
+        if (uusiEnnatys == a)
+        {
+            parasNimi = "BestNameLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
+            parasId = "BestIdLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
+            UnityEngine.PlayerPrefs.SetString(parasNimi, pelaajanNimi);
+            UnityEngine.PlayerPrefs.SetInt(parasId, id);
+        }
+        kokoScoreLista = "Loading scores\n(Internet access required)";
+        if (!globalVariables.madeToTop10) highscoreUrl = globalVariables.highscore_url + "&game_mode=" + globalVariables.gameMode + "&order=asc ";
+        if (globalVariables.madeToTop10 == a) highscoreUrl = highscoreUrl + "bpm=" + globalVariables.gameTempo + "&game_mode=" + globalVariables.gameMode + "&order=asc";
+        hs_get = new UnityEngine.WWW(highscoreUrl);
+        yield return hs_get;
+        if (!string.IsNullOrEmpty(hs_get.error)) UnityEngine.MonoBehaviour.print("There was an error getting the high score: " + hs_get.error);
+        else kokoScoreLista = hs_get.text;
+        if (!tryAgain)
+        {
+            GUInaytaHighscore = true;
+            naytaGUI = true;
+        }
+        if (tryAgain == a) UnityEngine.Application.LoadLevel("mode");
+    }
+}
