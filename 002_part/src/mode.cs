@@ -55,9 +55,6 @@ public Texture2D fog;
   public virtual void Start() 
 {
 
-// Every saved key is cleared first, so the PlayerPrefs reads below return 0 and the screen starts
-// at unlock stage 1.
-PlayerPrefs.DeleteAll();
 	naytaGUI = false;
 	
 	

@@ -13,7 +13,7 @@ public class ympyraAnimator : MonoBehaviour
     void Start()
     {
 	// Seconds per beat, e.g. 120 bpm gives 0.5 s.
-	bpmInSeconds = 60/globalVariables.gameTempo;
+	bpmInSeconds = 60f/globalVariables.gameTempo;
         animaatio = (Animator)GetComponent(typeof(Animator));
         StartCoroutine(StartMetronome());
     }
