@@ -53,6 +53,8 @@ public static class Peli
 		["UIcountDownSprite"] = typeof(Image), ["RadialSliderValue"] = typeof(Image), ["sliderValue"] = typeof(Slider),
 		["PelaajanInputField"] = typeof(InputField), ["animatorGameobject"] = typeof(Animator),
 	};
+	// Values the scenes set in the editor over the scripts' own field initializers.
+	static readonly Dictionary<string, object> asetukset = new Dictionary<string, object> { ["gameOS.gameOver"] = false, ["TGD.aika"] = 2f };
 	static readonly Dictionary<Type, string> nimet = new Dictionary<Type, string> { [typeof(muuttujat)] = "Muuttujat", [typeof(omaChat)] = "omaChatG" };
 	static readonly string[] piilossa = { "ohje24", "ohjeEndless", "TFActivate", "EndlessActivate", "YourNewRecord", "ohjenuoli" };
 
@@ -167,9 +169,10 @@ public static class Peli
 		foreach (var kentta in skripti.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
 			Type t = kentta.FieldType;
-			if (kentta.GetValue(skripti) != null) continue;
 			object arvo = null;
-			if (t == typeof(string)) arvo = "";
+			if (asetukset.TryGetValue(skripti.GetType().Name + "." + kentta.Name, out var asetus)) arvo = asetus;
+			else if (kentta.GetValue(skripti) != null) continue;
+			else if (t == typeof(string)) arvo = "";
 			else if (t == typeof(GameObject)) arvo = Kentta(kentta.Name);
 			else if (t == typeof(Camera)) arvo = Camera.main;
 			else if (t == typeof(Animator)) arvo = skripti.GetComponent<Animator>() ?? skripti.gameObject.AddComponent(typeof(Animator));

@@ -31,17 +31,24 @@ static class Apu
 		return tuloste.ToString();
 	}
 
-	/// <summary>Commands that tap at the given clock times, counted from the scene's start.</summary>
-	public static string Napauta(double alku, params double[] ajat)
+	/// <summary>Commands that tap at the given clock times; the next frame runs at seuraava (the scene's
+	/// first frame runs at 0 before any command).</summary>
+	public static string Napauta(double seuraava, params double[] ajat)
 	{
 		var komennot = new StringBuilder();
+		long ruutu = (long)Math.Round(seuraava * 100);
 		foreach (double aika in ajat)
 		{
-			komennot.Append($"wait {aika - alku - 0.01:0.00}\ntap\n");
-			alku = aika;
+			long napautus = (long)Math.Round(aika * 100);
+			komennot.Append($"wait {(napautus - ruutu) / 100.0:0.00}\ntap\n");
+			ruutu = napautus + 1;
 		}
 		return komennot.ToString();
 	}
+
+	/// <summary>Posts a score to the server as a player on another device would.</summary>
+	public static void Lisaa(Palvelin palvelin, string nimi, string tulos, int bpm, int moodi) =>
+		palvelin.Vastaa($"/MOT/addscore.php?name={nimi}&score={tulos}&bpm={bpm}&game_mode={moodi}&hash={md5functions.Md5Sum(nimi + tulos + bpm + moodi + "YOUR_SECRET_KEY")}");
 
 	/// <summary>The beat times of the 24-taps and endless scenes: the first beat 1 s after the start.</summary>
 	public static double[] Iskut(int bpm, int ensimmainen, int maara) =>

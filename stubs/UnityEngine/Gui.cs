@@ -22,7 +22,8 @@ namespace UnityEngine
 
 		internal static void Draw(string item)
 		{
-			if (!string.IsNullOrEmpty(item) && (drawn.Count == 0 || drawn[drawn.Count - 1] != item)) drawn.Add(item.Replace("\n", " / "));
+			item = item?.Replace("\n", " / ");
+			if (!string.IsNullOrEmpty(item) && (drawn.Count == 0 || drawn[drawn.Count - 1] != item)) drawn.Add(item);
 		}
 
 		public static void Box(Rect position, string text) => Draw(text);
