@@ -46,6 +46,12 @@ static class Apu
 		return komennot.ToString();
 	}
 
+	/// <summary>A 24-taps round at 94 BPM (the tempo when none is saved), each tap this late after beat + delay.</summary>
+	public static string Kierros(double myohassa) => Napauta(0.01, Iskut(94, 9, 24).Select(t => t + 0.5 + myohassa).ToArray()) + "wait 0.1\n";
+
+	/// <summary>An endless round at 44 BPM (the tempo when none is saved) that keeps time for this many beats.</summary>
+	public static string Kestavyys(int iskuja) => Napauta(0.01, Iskut(44, 9, iskuja).Select(t => t + 0.1).ToArray()) + "wait 4\n";
+
 	/// <summary>Posts a score to the server as a player on another device would.</summary>
 	public static void Lisaa(Palvelin palvelin, string nimi, string tulos, int bpm, int moodi) =>
 		palvelin.Vastaa($"/MOT/addscore.php?name={nimi}&score={tulos}&bpm={bpm}&game_mode={moodi}&hash={md5functions.Md5Sum(nimi + tulos + bpm + moodi + "YOUR_SECRET_KEY")}");

@@ -602,6 +602,11 @@ public class gameOS : MonoBehaviour {
 			valahdys ();
 		}
 		else if(globalVariables.gameMode == 1 && countFor+1+countIn+1 > iskunNumero) metroniminAjat[iskunNumero-(countIn+1)] = Time.time;
+		// A beat without its tap starts the grace delay that Update ends the endless round with.
+		if (globalVariables.gameMode == 2 && iskunNumero-(countIn+1) > pelaajanKaikkiNumero && !latenssinVerran) {
+			latenssinVerran = true;
+			latenssinTime = Time.time + globalVariables.viive;
+		}
 
 	} 
 
