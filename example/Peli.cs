@@ -101,8 +101,9 @@ public static class Peli
 				if (arvo == "escape") Engine.Escape();
 				return arvo == "escape";
 			case "click":
+				if (!Engine.Screen.Contains("[" + arvo + "]")) return false;
 				Engine.Click(arvo);
-				return Engine.Screen.Contains("[" + arvo + "]");
+				return true;
 			case "type":
 				if (Engine.Screen.Any(s => s.StartsWith("{"))) Engine.Type(arvo);
 				else if (Osa<InputField>() is InputField kentta) kentta.text = arvo;
@@ -114,11 +115,10 @@ public static class Peli
 				else return false;
 				return true;
 			case "press":
-				var kohde = Skripteja().Select(c => (c, m: c.GetType().GetMethod(arvo, BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes)))
-					.FirstOrDefault(p => p.m != null);
-				if (kohde.m == null) return false;
-				try { kohde.m.Invoke(kohde.c, null); }
-				catch (TargetInvocationException e) { Engine.Print($"exception in {kohde.c.GetType().Name}.{arvo}: {e.InnerException.Message}"); }
+				var nappi = Engine.Live<MonoBehaviour>().FirstOrDefault(c => c.GetType().Assembly == typeof(h).Assembly
+					&& c.GetType().GetMethod(arvo, BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes) != null);
+				if (nappi == null) return false;
+				Engine.Call(nappi, arvo);
 				return true;
 			case "load":
 				if (!Skriptit.TryGetValue(arvo, out var rakenna)) return false;
@@ -127,8 +127,6 @@ public static class Peli
 		}
 		return false;
 	}
-
-	static IEnumerable<MonoBehaviour> Skripteja() => Engine.Live<MonoBehaviour>().Where(c => c.GetType().Assembly == typeof(h).Assembly);
 
 	static T Osa<T>() where T : Component => Engine.Live<T>().FirstOrDefault();
 
