@@ -31,6 +31,9 @@ static class Apu
 		return tuloste.ToString();
 	}
 
+	/// <summary>The last printed line that holds the text.</summary>
+	public static string Rivi(string tuloste, string teksti) => tuloste.Split('\n').Last(r => r.Contains(teksti));
+
 	/// <summary>Commands that tap at the given clock times; the next frame runs at seuraava (the scene's
 	/// first frame runs at 0 before any command).</summary>
 	public static string Napauta(double seuraava, params double[] ajat)

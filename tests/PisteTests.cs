@@ -7,22 +7,20 @@ using Xunit;
 /// server and without it.</summary>
 public class PisteTests
 {
-	static string Rivi(string tuloste, string alku) => tuloste.Split('\n').Last(r => r.Contains(alku));
-
 	[Fact]
 	public void ScoreAfterTwentyFourTapsIsPostedAndThePlayersLineIsPickedOut()
 	{
 		var palvelin = Apu.Palvelimella();
 		string tuloste = Apu.Pelaa("h", Apu.Kierros(0.02) + "type Anna\npress NappiContinue\nwait 0.1\n");
 		float odotettu = Enumerable.Range(0, 24).Sum(i => Math.Abs(Aika("pelaajanAika", i) - Aika("metronomiAika", i) - 0.5f)) * 1000;
-		Assert.Equal($"sunScoreTxt: Your new record! / {odotettu:#} ms", Rivi(tuloste, "sunScoreTxt: Your").Substring(8).Trim());
+		Assert.Equal($"sunScoreTxt: Your new record! / {odotettu:#} ms", Apu.Rivi(tuloste, "sunScoreTxt: Your").Substring(8).Trim());
 		Assert.Contains("ennatysListaus: 1 Anna ", tuloste);
-		Assert.StartsWith("1 Anna", Rivi(tuloste, "ennatysListausKorostus").Split(": ")[1]);
+		Assert.StartsWith("1 Anna", Apu.Rivi(tuloste, "ennatysListausKorostus").Split(": ")[1]);
 
 		tuloste = Apu.Jatka("h", Apu.Kierros(0.1) + "type Ville\npress NappiContinue\nwait 0.1\n");
 		Assert.Contains("sunScoreTxt: Your Score", tuloste);
 		Assert.Contains("ennatysListaus: 1 Anna ", tuloste);
-		Assert.Equal(" / 2 Ville", Rivi(tuloste, "ennatysListausKorostus").Split(": ")[1].Substring(0, 10));
+		Assert.Equal(" / 2 Ville", Apu.Rivi(tuloste, "ennatysListausKorostus").Split(": ")[1].Substring(0, 10));
 		Assert.Equal((200, "2"), palvelin.Vastaa("/MOT/getposition.php?id=2&order=asc"));
 
 		tuloste = Apu.Jatka("h", Apu.Kierros(0.05) + "press NappiTryAgain\nwait 0.1\n");
@@ -39,12 +37,12 @@ public class PisteTests
 		string tuloste = Apu.Pelaa("endless", Apu.Kestavyys(3) + "type Anna\npress NappiContinue\nwait 0.1\n");
 		Assert.Contains("sunScoreTxt: Time: 00:05", tuloste);
 		Assert.Contains("YourNewRecord shown", tuloste);
-		Assert.StartsWith("1 Anna 5.", Rivi(tuloste, "ennatysListausKorostus").Split(": ")[1]);
+		Assert.StartsWith("1 Anna 5.", Apu.Rivi(tuloste, "ennatysListausKorostus").Split(": ")[1]);
 
 		tuloste = Apu.Jatka("endless", Apu.Kestavyys(6) + "type Ville\npress NappiContinue\nwait 0.1\n");
 		Assert.Contains("Ennätys ok! Parempi kuin ennen.", tuloste);
 		Assert.Contains("sunScoreTxt: Time: 00:10", tuloste);
-		Assert.Matches("ennatysListaus: 1 Ville 10\\.[0-9]+ / 2 Anna 5\\.", Rivi(tuloste, "ennatysListaus:"));
+		Assert.Matches("ennatysListaus: 1 Ville 10\\.[0-9]+ / 2 Anna 5\\.", Apu.Rivi(tuloste, "ennatysListaus:"));
 
 		tuloste = Apu.Jatka("endless", Apu.Kestavyys(1) + "wait 0.1\n");
 		Assert.DoesNotContain("YourNewRecord shown", tuloste);
@@ -57,8 +55,8 @@ public class PisteTests
 		var palvelin = Apu.Palvelimella();
 		for (int i = 1; i <= 12; i++) Apu.Lisaa(palvelin, "Pelaaja" + i, $"0.{i:00}", 94, 1);
 		string tuloste = Apu.Pelaa("h", Apu.Kierros(0.02) + "type Anna\npress NappiContinue\nwait 0.1\n");
-		Assert.Matches("ennatysListaus: 10 Pelaaja10 0.10 / 11 Pelaaja11 0.11 / 12 Pelaaja12 0.12 / 13 Anna ", Rivi(tuloste, "ennatysListaus:"));
-		Assert.Matches("ennatysListausKorostus:  /  /  / 13 Anna [0-9.]+ /  / $", Rivi(tuloste, "ennatysListausKorostus"));
+		Assert.Matches("ennatysListaus: 10 Pelaaja10 0.10 / 11 Pelaaja11 0.11 / 12 Pelaaja12 0.12 / 13 Anna ", Apu.Rivi(tuloste, "ennatysListaus:"));
+		Assert.Matches("ennatysListausKorostus:  /  /  / 13 Anna [0-9.]+ /  / $", Apu.Rivi(tuloste, "ennatysListausKorostus"));
 	}
 
 	[Fact]
@@ -105,14 +103,14 @@ public class PisteTests
 		Assert.Contains("screen: 8 | [Back]", tuloste);
 		Assert.Contains("(1 taps left)", tuloste);
 		Assert.Matches("Your new record! / [0-9]+ ms \\| \\{Name\\}", tuloste);
-		Assert.StartsWith("screen: 1\tAnna\t0.", Rivi(tuloste, "screen:").Substring(8));
+		Assert.StartsWith("screen: 1\tAnna\t0.", Apu.Rivi(tuloste, "screen:").Substring(8));
 
 		Apu.Jatka("endless", "wait 0.1\n");
 		tapit = Enumerable.Range(8, 4).Select(k => Math.Round((0.8 + k * 60.0 / 44 + 0.1) * 100) / 100).ToArray();
 		tuloste = Apu.Jatka("gameOS", Apu.Napauta(0.01, tapit) + "wait 4\ntype Ville\nclick Continue\nwait 0.1\n");
 		Assert.Contains("EndlessActivate shown", tuloste);
 		Assert.Contains("Your new record! | Time: 00:07 | [Continue]", tuloste);
-		Assert.StartsWith("screen: 1\tVille\t", Rivi(tuloste, "screen:").Substring(8));
+		Assert.StartsWith("screen: 1\tVille\t", Apu.Rivi(tuloste, "screen:").Substring(8));
 	}
 
 	[Fact]

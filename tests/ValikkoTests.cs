@@ -5,8 +5,6 @@ using Xunit;
 /// <summary>The menu, the tempo screens, the instructions and the small scripts.</summary>
 public class ValikkoTests
 {
-	static string Rivi(string tuloste, string alku) => tuloste.Split('\n').Last(r => r.Contains(alku));
-
 	[Fact]
 	public void MenuWithTheIntroOffSwapsPanelsAndLoadsCalibration()
 	{
@@ -31,7 +29,7 @@ public class ValikkoTests
 	{
 		string tuloste = Apu.Pelaa("alkutekstit", "wait 19.9\nclick infoNappi\nwait 0.2\n");
 		Assert.Contains("nothing on the screen fits: click infoNappi", tuloste);
-		Assert.StartsWith("  20.01 screen: [infoNappi]", Rivi(tuloste, "screen:"));
+		Assert.StartsWith("  20.01 screen: [infoNappi]", Apu.Rivi(tuloste, "screen:"));
 		Assert.Contains("kong heads for (5.0, 0.0, 0.0)", tuloste);
 		Assert.Contains("kong arrived at (5.0, 0.0, 0.0)", tuloste);
 	}
@@ -41,7 +39,7 @@ public class ValikkoTests
 	{
 		string tuloste = Apu.Pelaa("UImode", "slide 120\npress SetTempoSlow\nwait 0.02\n");
 		Assert.Contains("tempoBPM: Tempo 120 BPM", tuloste);
-		Assert.Equal("Tempo 65 BPM", Rivi(tuloste, "tempoBPM").Split(": ")[1].Trim());
+		Assert.Equal("Tempo 65 BPM", Apu.Rivi(tuloste, "tempoBPM").Split(": ")[1].Trim());
 		Assert.Contains("scene tutorials", Apu.Jatka("UImode", "press Play\n"));
 		Assert.Equal(2, PlayerPrefs.GetInt("Unlocked"));
 		Apu.Jatka("UImode", "press SetTempoSlow\n");

@@ -113,11 +113,7 @@ namespace UnityEngine
 		public Sprite sprite
 		{
 			get => shown;
-			set
-			{
-				if (value != shown) Engine.Print($"{gameObject.name} sprite {value?.name}");
-				shown = value;
-			}
+			set => shown = Engine.Show(this, shown, value);
 		}
 	}
 
