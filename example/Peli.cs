@@ -1,6 +1,6 @@
 // Example host: does Unity's part for the scripts on the stand-in engine. It builds the scene of the
 // script named on the command line in code, then reads commands, one a line, and runs the frames:
-// wait <seconds> | tap [x y] | click <caption> | type <text> | slide <value> | press <method> |
+// wait <seconds> | tap [x y] | tap <object> | click <caption> | type <text> | slide <value> | press <method> |
 // key escape | load <Script> | quit
 using System;
 using System.Collections.Generic;
@@ -17,6 +17,7 @@ public static class Peli
 	{
 		["alkutekstit"] = Valikko,
 		["AI"] = Valikko,
+		["kongValinta"] = Valikko,
 		["UImode"] = () => Kohtaus(typeof(UImode)),
 		["mode"] = () => Kohtaus(typeof(mode)),
 		["UItutorial"] = () => Kohtaus(typeof(UItutorial)),
@@ -93,6 +94,10 @@ public static class Peli
 	{
 		switch (komento)
 		{
+			case "tap" when arvo != "" && !char.IsDigit(arvo[0]):
+				if (!(GameObject.Find(arvo) is GameObject osuma)) return false;
+				Engine.Tap(osuma);
+				return true;
 			case "tap":
 				float[] xy = arvo == "" ? new[] { Screen.width / 2f, Screen.height / 2f } : arvo.Split(' ').Select(float.Parse).ToArray();
 				Engine.Tap(xy[0], xy[1]);
@@ -150,8 +155,19 @@ public static class Peli
 	static void Valikko()
 	{
 		Kohtaus(typeof(alkutekstit));
-		var kong = Olio("kong", typeof(AI), typeof(NavMeshAgent));
+		Kong("kongEndless", 2, -1.4f);
+		Kong("kong24taps", 1, 1.4f);
+	}
+
+	/// <summary>A kong under KONGIT that walks in from the bottom edge to its place under its game's label.</summary>
+	static void Kong(string nimi, int peli, float x)
+	{
+		var kong = Olio(nimi, typeof(AI), typeof(NavMeshAgent), typeof(kongValinta));
+		kong.transform.parent = GameObject.Find("KONGIT").transform;
+		kong.transform.position = new Vector3(x, -5, 0);
+		kong.GetComponent<kongValinta>().gameMode = peli;
 		Tayta(kong.GetComponent<AI>());
+		kong.GetComponent<AI>().kohteet[0].transform.position = new Vector3(x, -3.3f, 0);
 	}
 
 	static void Chat()

@@ -9,13 +9,15 @@ public class ValikkoTests
 	public void MenuWithTheIntroOffSwapsPanelsAndLoadsCalibration()
 	{
 		Apu.Pelaa("mode", "");
-		string tuloste = Apu.Jatka("alkutekstit", "click infoNappi\nclick settingsNappi\nclick settingsNappi\nclick Endless\nwait 0.1\n");
+		string tuloste = Apu.Jatka("alkutekstit", "click infoNappi\ntap kong24taps\nclick settingsNappi\nclick settingsNappi\nclick Endless\nwait 0.1\n");
 		Assert.Contains("[infoNappi] | [hsNappi] | [settingsNappi] | Endless | 24 taps | [Endless] | [24 taps]", tuloste);
 		Assert.Contains("KONGIT hidden", tuloste);
+		Assert.Contains("nothing on the screen fits: tap kong24taps", tuloste);
 		Assert.Contains("[Calibrate device] | [Watch intro] | [Quit game]", tuloste);
 		Assert.Contains("KONGIT shown", tuloste);
 		Assert.Contains("hitTheKongCanvas shown", tuloste);
-		Assert.DoesNotContain("kong heads for", tuloste);
+		Assert.DoesNotContain("heads for", tuloste);
+		Assert.DoesNotContain("scene mode", tuloste);
 
 		tuloste = Apu.Jatka("alkutekstit", "click settingsNappi\nclick Calibrate device\nwait 0.1\n");
 		Assert.Contains("scene calibrate", tuloste);
@@ -30,8 +32,19 @@ public class ValikkoTests
 		string tuloste = Apu.Pelaa("alkutekstit", "wait 19.9\nclick infoNappi\nwait 0.2\n");
 		Assert.Contains("nothing on the screen fits: click infoNappi", tuloste);
 		Assert.StartsWith("  20.01 screen: [infoNappi]", Apu.Rivi(tuloste, "screen:"));
-		Assert.Contains("kong heads for (5.0, 0.0, 0.0)", tuloste);
-		Assert.Contains("kong arrived at (5.0, 0.0, 0.0)", tuloste);
+		Assert.Contains("kongEndless heads for (-1.4, -3.3, 0.0)", tuloste);
+		Assert.Contains("kong24taps arrived at (1.4, -3.3, 0.0)", tuloste);
+	}
+
+	[Fact]
+	public void HittingAKongPicksItsGameAndLeadsThroughTheTempoScreenAndInstructions()
+	{
+		string tuloste = Apu.Pelaa("alkutekstit", "wait 20.1\nclick 24 taps\nwait 0.1\ntap kong24taps\nwait 0.1\npress Play\nwait 0.1\npress aloitaPeli\nwait 0.1\n");
+		var rivit = new[] { "hitTheKongCanvas shown", "scene mode", "scene tutorials", "ohje24 shown", "scene 24taps" };
+		Assert.Equal(rivit, rivit.OrderBy(r => tuloste.IndexOf(r)).Where(r => tuloste.Contains(r)));
+		Assert.Equal(1, PlayerPrefs.GetInt("Game Mode"));
+		Apu.Jatka("alkutekstit", "tap kongEndless\n");
+		Assert.Contains("screen: Endless | ", Apu.Jatka("mode", "wait 1\n"));
 	}
 
 	[Fact]

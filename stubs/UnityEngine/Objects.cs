@@ -30,7 +30,7 @@ namespace UnityEngine
 			AddComponent(typeof(Transform));
 		}
 
-		public bool activeSelf => active;
+		internal bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public Transform transform => GetComponent<Transform>();
 
 		public void SetActive(bool value)
@@ -39,7 +39,7 @@ namespace UnityEngine
 			active = value;
 		}
 
-		public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.active && o.name == name);
+		public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.activeInHierarchy && o.name == name);
 
 		public Component AddComponent(Type type)
 		{
@@ -99,7 +99,18 @@ namespace UnityEngine
 
 	public class Transform : Component
 	{
-		public Vector3 position;
+		internal Vector3 place;
+		public Transform parent;
+
+		public Vector3 position
+		{
+			get => place;
+			set
+			{
+				if (value != place && !Engine.building) Engine.Print($"{gameObject.name} at {value}");
+				place = value;
+			}
+		}
 	}
 
 	public class Renderer : Component
@@ -169,8 +180,8 @@ namespace UnityEngine
 		internal void Move()
 		{
 			if (!moving) return;
-			transform.position = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
-			if (transform.position == target)
+			transform.place = Vector3.MoveTowards(transform.place, target, speed * Time.deltaTime);
+			if (transform.place == target)
 			{
 				moving = false;
 				Engine.Print($"{gameObject.name} arrived at {target}");
@@ -182,6 +193,15 @@ namespace UnityEngine
 	{
 		public int fontSize;
 		public Material material = new Material();
+		bool seen;
+
+		/// <summary>Prints the text shown or hidden when its material's alpha crossed 0 since the last frame.</summary>
+		internal void Look()
+		{
+			if (material.color.a > 0 == seen) return;
+			seen = !seen;
+			Engine.Print(gameObject.name + (seen ? " shown" : " hidden"));
+		}
 	}
 
 	public class Material : Object
