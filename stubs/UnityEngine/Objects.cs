@@ -134,11 +134,10 @@ namespace UnityEngine
 		public static Camera main => Engine.Live<Camera>().FirstOrDefault();
 
 		/// <summary>An orthographic view of 10 world units over the screen's height, centred on the origin.</summary>
-		public Vector3 ScreenToWorldPoint(Vector3 p)
-		{
-			float units = Screen.height / 10f;
-			return new Vector3((p.x - Screen.width / 2f) / units, (p.y - Screen.height / 2f) / units, p.z);
-		}
+		static float units => Screen.height / 10f;
+
+		public Vector3 ScreenToWorldPoint(Vector3 p) => new Vector3((p.x - Screen.width / 2f) / units, (p.y - Screen.height / 2f) / units, p.z);
+		public Vector3 WorldToScreenPoint(Vector3 p) => new Vector3(Screen.width / 2f + p.x * units, Screen.height / 2f + p.y * units, p.z);
 	}
 
 	public class Animator : Behaviour
