@@ -13,6 +13,7 @@ public class PeliTests
 		Assert.Contains("sound 94", tuloste);
 		Assert.Contains("UIcountDownSprite sprite numerot8", tuloste);
 		Assert.Contains("vielaTaps: (24 taps left)", tuloste);
+		Assert.Contains("vielaTaps: (23 taps left)", tuloste);
 		Assert.Contains("vielaTaps: (1 taps left)", tuloste);
 		Assert.Contains("scene score", tuloste);
 		Assert.Equal(6.11f, globalVariables.metronomiAika0, 2);
@@ -56,6 +57,19 @@ public class PeliTests
 		Assert.Equal(60.0 / 44 + 0.3, globalVariables.scoreTime, 0.02);
 	}
 
+	[Theory]
+	[InlineData("endless", 1, "scene tutorials")]
+	[InlineData("endlessA", 0, "scene tutorials")]
+	[InlineData("gameOS", 0.8, "Time: 00:00 | [Continue]")]
+	public void RushingOnBeatEightEndsTheRoundWithNoTime(string skripti, double alku, string loppu)
+	{
+		Apu.Pelaa("endless", "wait 0.1\n");
+		double isku8 = alku + 7 * 60.0 / 44;
+		string tuloste = Apu.Jatka(skripti, Apu.Napauta(0.01, isku8 + 0.05, isku8 + 0.25) + "wait 0.1\n");
+		Assert.Contains(loppu, tuloste);
+		Assert.DoesNotContain("scene score", tuloste);
+	}
+
 	[Fact]
 	public void EndlessWithNoTapGoesBackToTheInstructions()
 	{
@@ -68,7 +82,7 @@ public class PeliTests
 	[Fact]
 	public void CalibrationFromTheMenuShowsTheMeanDelayAndSavesIt()
 	{
-		var markerit = Enumerable.Range(0, 8).Select(k => 20.26 + k * 2.5 + 0.12).ToArray();
+		var markerit = Enumerable.Range(0, 8).Select(k => 20.25 + k * 2.5 + 0.12).ToArray();
 		string tuloste = Apu.Pelaa("alkutekstit", "wait 20.1\nclick settingsNappi\nclick Calibrate device\nwait 0.01\nclick Begin!\n"
 			+ Apu.Napauta(20.25, markerit) + "wait 0.1\nclick Continue\nwait 0.1\n");
 		Assert.Contains("Calibration determines the amount of video latency", tuloste);

@@ -23,9 +23,10 @@ public class PisteTests
 		Assert.Equal(" / 2 Ville", Apu.Rivi(tuloste, "ennatysListausKorostus").Split(": ")[1].Substring(0, 10));
 		Assert.Equal((200, "2"), palvelin.Vastaa("/MOT/getposition.php?id=2&order=asc"));
 
-		tuloste = Apu.Jatka("h", Apu.Kierros(0.05) + "press NappiTryAgain\nwait 0.1\n");
+		tuloste = Apu.Jatka("h", Apu.Kierros(0.01) + "type Eero\npress NappiTryAgain\nwait 0.1\n");
 		Assert.Contains("scene 24taps", tuloste);
-		Assert.Equal((200, "2"), palvelin.Vastaa("/MOT/getposition.php?id=3&order=asc"));
+		Assert.Equal((200, "1"), palvelin.Vastaa("/MOT/getposition.php?id=3&order=asc"));
+		Assert.Equal("Eero", PlayerPrefs.GetString("BestNameLevelBPM94GAMEMODE1"));
 	}
 
 	static float Aika(string nimi, int i) => (float)typeof(globalVariables).GetField(nimi + i).GetValue(null);
@@ -90,7 +91,10 @@ public class PisteTests
 		Assert.Contains("Too fast!", tuloste);
 		Assert.Matches("Your Score / [0-9]+ ms", tuloste);
 		Assert.Contains("1\tAnna\t0.", tuloste);
-		Assert.Contains("scene 24taps", Apu.Jatka(skripti, "wait 12\nclick Try again\npress NappiTryAgain\nwait 0.1\n"));
+		Apu.Pelaa("h", Apu.Kierros(-0.02));
+		PlayerPrefs.DeleteAll();
+		Assert.Contains("scene 24taps", Apu.Jatka(skripti, "wait 12\ntype Ville\nclick Try again\npress NappiTryAgain\nwait 0.1\n"));
+		Assert.Equal("Ville", PlayerPrefs.GetString("BestNameLevelBPM94GAMEMODE1"));
 	}
 
 	[Fact]
@@ -99,7 +103,8 @@ public class PisteTests
 		Apu.Palvelimella();
 		Apu.Pelaa("h", "wait 0.1\n");
 		var tapit = Enumerable.Range(8, 24).Select(k => Math.Round((0.8 + k * 60.0 / 94 + 0.5) * 100) / 100).ToArray();
-		string tuloste = Apu.Jatka("gameOS", Apu.Napauta(0.01, tapit) + "wait 12\ntype Anna\nclick Continue\nwait 0.1\n");
+		string kierros = Apu.Napauta(0.01, tapit) + "wait 12\n";
+		string tuloste = Apu.Jatka("gameOS", kierros + "type Anna\nclick Continue\nwait 0.1\n");
 		Assert.Contains("screen: 8 | [Back]", tuloste);
 		Assert.Contains("(1 taps left)", tuloste);
 		Assert.Matches("Your new record! / [0-9]+ ms \\| \\{Name\\}", tuloste);
@@ -111,6 +116,10 @@ public class PisteTests
 		Assert.Contains("EndlessActivate shown", tuloste);
 		Assert.Contains("Your new record! | Time: 00:07 | [Continue]", tuloste);
 		Assert.StartsWith("screen: 1\tVille\t", Apu.Rivi(tuloste, "screen:").Substring(8));
+
+		Apu.Pelaa("h", "wait 0.1\n");
+		Assert.Contains("scene gameOS", Apu.Jatka("gameOS", kierros + "type Eero\nclick Try again\nwait 0.1\n"));
+		Assert.Equal("Eero", PlayerPrefs.GetString("BestNameLevelBPM94GAMEMODE1"));
 	}
 
 	[Fact]

@@ -127,7 +127,7 @@ public class ValikkoTests
 		globalVariables.gameTempo = 120;
 		string tuloste = Apu.Jatka("ympyraAnimator", "wait 1.99\n");
 		Assert.Equal(4, tuloste.Split('\n').Count(r => r.Contains("ympyraNyt = True")));
-		Assert.Contains("   1.00 ympyraAnimator ympyraNyt = False", tuloste);
+		Assert.Contains("   0.25 ympyraAnimator ympyraNyt = False", tuloste);
 	}
 
 	[Fact]

@@ -45,6 +45,8 @@ public class adGeneral : MonoBehaviour {
 			Debug.Log ("Intervalliluki serverillä on: " + tiedot_post.text);
 			if (Int32.TryParse (tiedot_post.text, out invervalliLuku)) {
 				Debug.Log ("Luku intervallia varten on " + invervalliLuku);
+			} else {
+				invervalliLuku = 4;
 			}
 
 			mitenEdetaan ();

@@ -34,6 +34,7 @@ public class omaChat : MonoBehaviour {
 		}
 		Debug.Log ("chatPoisPaalta()");
 		paalla = false;
+		StopCoroutine ("ExecuteIndefinitely");
 		arvoViimeksi = 0;
 	}
 
@@ -55,7 +56,7 @@ public class omaChat : MonoBehaviour {
 		UITekstiKentta.GetComponent<Text> ().text =  "Not in chat yet.\nPlease wait...";
 		if (!paalla) {
 			paalla = true;
-			StartCoroutine (ExecuteIndefinitely ());
+			StartCoroutine ("ExecuteIndefinitely");
 		}
 
 

@@ -365,7 +365,7 @@ public class UIscoreAnna : MonoBehaviour
 		}
 		else
 		{
-			var theInt = int.Parse(gp_get.text);
+			int.TryParse(gp_get.text, out var theInt);
 			varitaSija = 100;
 			if (theInt < 11 && theInt > 1)
 			{
@@ -578,7 +578,7 @@ public class UIscoreAnna : MonoBehaviour
 		{
 			parasNimi = "BestNameLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
 			parasId = "BestIdLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
-			PlayerPrefs.SetString(parasNimi, pelaajanNimi);
+			PlayerPrefs.SetString(parasNimi, stringToEdit);
 		}
 		PlayerPrefs.SetString("Player Name", stringToEdit);
 		pelaajanNimi = stringToEdit;
@@ -641,7 +641,7 @@ public class UIscoreAnna : MonoBehaviour
 		}
 		else
 		{
-			var theInt = int.Parse(gp_get.text);
+			int.TryParse(gp_get.text, out var theInt);
 			varitaSija = 100;
 			if (theInt < 11 && theInt > 1)
 			{
@@ -667,7 +667,7 @@ public class UIscoreAnna : MonoBehaviour
 		kokoScoreLista = "Loading scores\n(Internet access required)";
 		if (!globalVariables.madeToTop10)
 		{
-			highscoreUrl = globalVariables.highscore_url + "&game_mode=" + globalVariables.gameMode + "&order=asc ";
+			highscoreUrl = globalVariables.highscore_url + "&game_mode=" + globalVariables.gameMode + "&order=asc";
 		}
 		if (globalVariables.madeToTop10 == true)
 		{

@@ -105,6 +105,12 @@ public class calibrateOS : MonoBehaviour
 	if(globalVariables.gameMode == 4)
 		globalVariables.gameTempo = 24;
 
+	bpm = globalVariables.gameTempo;
+
+
+	// Seconds per beat, e.g. 60 / 24 = 2.5.
+	bpmInSeconds = 60 / bpm;
+
 	if(globalVariables.gameMode == 3)
 	{
 		GetComponent<Renderer>().enabled = true;
@@ -112,11 +118,6 @@ public class calibrateOS : MonoBehaviour
 		// The metronome runs only in mode 3.
 		StartCoroutine("StartMetronome");
 	}
-	bpm = globalVariables.gameTempo;
-
-
-	// Seconds per beat, e.g. 60 / 24 = 2.5.
-	bpmInSeconds = 60 / bpm;
 
 
 	gameOver = false;

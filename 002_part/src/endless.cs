@@ -69,7 +69,7 @@ public class endless : MonoBehaviour {
 			nextTime += bpmInSeconds;
 		}
 
-		if (Input.GetMouseButtonDown(0) && gameOver == false) {
+		if (Input.GetMouseButtonDown(0) && Input.touchCount == 0 && gameOver == false) {
             pelaaja ();
         }
 

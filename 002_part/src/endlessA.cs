@@ -145,7 +145,7 @@ public class endlessA : MonoBehaviour {
 			naytaSpriteKaytossa = naytaSprite; 
 		}
 
-		if (Input.GetMouseButtonDown(0) && gameOver == false) {
+		if (Input.GetMouseButtonDown(0) && Input.touchCount == 0 && gameOver == false) {
             pelaaja ();
         }
 
@@ -194,14 +194,15 @@ public class endlessA : MonoBehaviour {
 	
 	public void GameOver () {
 
-		// Time is measured from beat 9 on the DSP clock.
+		// Time is measured from beat 9 on the DSP clock; a round that ends before it scores 0.
 		scoreTime = (float)(AudioSettings.dspTime - scoreTimeBegins);
+		if (iskunNumero < 9) scoreTime = 0;
 		globalVariables.scoreTime = scoreTime;
 
 		metronome=false;
 		gameOver = true;
 
-		if (pelaajanKaikkiNumero == 0) {
+		if (pelaajanKaikkiNumero == 0 || scoreTime == 0) {
 			Application.LoadLevel("tutorials");
 		} else {
 			Application.LoadLevel("score");

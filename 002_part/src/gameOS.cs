@@ -223,6 +223,7 @@ public class gameOS : MonoBehaviour {
 		Debug.Log ("Peli loppui");
 		Debug.Log ("pelaajanKaikkiNumero = " + pelaajanKaikkiNumero);
 		scoreTime = Time.time - scoreTimeBegins;
+		if (iskunNumero < countIn+1) scoreTime = 0;
 		Debug.Log ("scoreTimeBegins = " + scoreTimeBegins + " ja Time.time = " + Time.time + " ja scoreTime = Time.time - scoreTimeBegins on " + scoreTime);
 
 		metronome = false;
@@ -546,7 +547,7 @@ public class gameOS : MonoBehaviour {
 		if (uusiEnnatys == saatanVaanMeneTulevina_oOo_BURRITOOOOO) {
 			parasNimi = "BestNameLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
 			parasId = "BestIdLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
-			PlayerPrefs.SetString(parasNimi, pelaajanNimi);
+			PlayerPrefs.SetString(parasNimi, stringToEdit);
 		}
 
 		PlayerPrefs.SetString("Player Name", stringToEdit);
@@ -648,7 +649,7 @@ public class gameOS : MonoBehaviour {
 			print("There was an error getting the high score: " + gp_get.error);
 		}
 		else {
-			var theInt = int.Parse(gp_get.text);
+			int.TryParse(gp_get.text, out var theInt);
 			varitaSija = 100;
 			if (theInt < 11 && theInt > 1) {
 				globalVariables.madeToTop10 = true;
@@ -724,7 +725,7 @@ public class gameOS : MonoBehaviour {
 			print("There was an error getting the high score: " + gp_get.error);
 		}
 		else {
-			var theInt = int.Parse(gp_get.text);
+			int.TryParse(gp_get.text, out var theInt);
 			varitaSija = 100;
 			if (theInt < 11 && theInt > 1) {
 				globalVariables.madeToTop10 = true;
@@ -748,7 +749,7 @@ public class gameOS : MonoBehaviour {
 		}
 		kokoScoreLista = "Loading scores\n(Internet access required)";
 
-		if (globalVariables.madeToTop10 == false) highscoreUrl = globalVariables.highscore_url + "&game_mode="+globalVariables.gameMode+ "&order=asc ";
+		if (globalVariables.madeToTop10 == false) highscoreUrl = globalVariables.highscore_url + "&game_mode="+globalVariables.gameMode+ "&order=asc";
 		if (globalVariables.madeToTop10 == true) highscoreUrl = highscoreUrl + "bpm="+globalVariables.gameTempo+"&game_mode="+globalVariables.gameMode+"&order=asc";
 		hs_get = new WWW(highscoreUrl);
 		yield return hs_get;

@@ -61,7 +61,7 @@ public class h : MonoBehaviour {
 			nextTime += bpmInSeconds;
 		}
 
-		if (Input.GetMouseButtonDown(0) && gameOver == false) {
+		if (Input.GetMouseButtonDown(0) && Input.touchCount == 0 && gameOver == false) {
             pelaaja ();
         }
 

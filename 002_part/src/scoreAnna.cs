@@ -354,7 +354,7 @@ public class scoreAnna : MonoBehaviour {
 				print("There was an error getting the high score: " + gp_get.error);
 			else {
 			
-			    var theInt = UnityScript.Lang.UnityBuiltins.parseInt(gp_get.text);
+			    int.TryParse(gp_get.text, out var theInt);
 			    
 			    //Survives restart / Also the place needs to be determined already here so the position + names + scores are rendered high with the right colors in the Highscore list
 			    
@@ -665,7 +665,7 @@ public class scoreAnna : MonoBehaviour {
 			      parasNimi = "BestNameLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
 			      parasId = "BestIdLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
 			      
-			      PlayerPrefs.SetString(parasNimi, pelaajanNimi);
+			      PlayerPrefs.SetString(parasNimi, stringToEdit);
 			      
 			 }
 			
@@ -758,7 +758,7 @@ public class scoreAnna : MonoBehaviour {
 				print("There was an error getting the high score: " + gp_get.error);
 			else {
 			
-			    var theInt = UnityScript.Lang.UnityBuiltins.parseInt(gp_get.text);
+			    int.TryParse(gp_get.text, out var theInt);
 			    
 			    varitaSija = 100;
 			    
@@ -794,7 +794,7 @@ public class scoreAnna : MonoBehaviour {
 			//only get the 10 top scores from the database if the player did not make to the top 10
 			//otherwise get a list around his score
 			if (!globalVariables.madeToTop10)
-			     highscoreUrl = globalVariables.highscore_url + "&game_mode=" + globalVariables.gameMode + "&order=asc ";
+			     highscoreUrl = globalVariables.highscore_url + "&game_mode=" + globalVariables.gameMode + "&order=asc";
 			
 			if (globalVariables.madeToTop10 == true)
 			     //ADDED &game_mode in order to get a hiscore list based on a single platform (PC and Android should not be mixed)

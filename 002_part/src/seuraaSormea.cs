@@ -5,6 +5,9 @@ public class seuraaSormea : MonoBehaviour {
 
 	public float distance = 5;
 	public Vector3 koordinaatti;
+	void Start () {
+		koordinaatti = transform.position;
+	}
 	void Update () {
 		
 		if (Input.touchCount > 0) 

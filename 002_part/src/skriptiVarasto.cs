@@ -138,7 +138,7 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
         if (GUInaytaHighscore == a) UnityEngine.Application.LoadLevel("mode");
         else
         {
-            if (globalVariables.gameMode == 1) StartCoroutine(tallennaPelaajanNimiJaScore24TAPS());
+            if (globalVariables.gameMode == 1 && naytaGUI == a) StartCoroutine(tallennaPelaajanNimiJaScore24TAPS());
             if (globalVariables.gameMode == 2 && GUIpelaajanNimi == a) StartCoroutine(ENDLESStallenna());
         }
     }
@@ -275,7 +275,7 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
         if (!string.IsNullOrEmpty(gp_get.error)) UnityEngine.MonoBehaviour.print("There was an error getting the high score: " + gp_get.error);
         else
         {
-            int theInt = UnityScript.Lang.UnityBuiltins.parseInt(gp_get.text);
+            int.TryParse(gp_get.text, out int theInt);
             varitaSija = 100;
             if (theInt < 11 && theInt > 1)
             {
@@ -475,7 +475,7 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
         {
             parasNimi = "BestNameLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
             parasId = "BestIdLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
-            UnityEngine.PlayerPrefs.SetString(parasNimi, pelaajanNimi);
+            UnityEngine.PlayerPrefs.SetString(parasNimi, stringToEdit);
         }
         UnityEngine.PlayerPrefs.SetString("Player Name", stringToEdit);
         pelaajanNimi = stringToEdit;
@@ -520,7 +520,7 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
         if (!string.IsNullOrEmpty(gp_get.error)) UnityEngine.MonoBehaviour.print("There was an error getting the high score: " + gp_get.error);
         else
         {
-            int theInt = UnityScript.Lang.UnityBuiltins.parseInt(gp_get.text);
+            int.TryParse(gp_get.text, out int theInt);
             varitaSija = 100;
             if (theInt < 11 && theInt > 1)
             {
@@ -544,7 +544,7 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
             UnityEngine.PlayerPrefs.SetInt(parasId, id);
         }
         kokoScoreLista = "Loading scores\n(Internet access required)";
-        if (!globalVariables.madeToTop10) highscoreUrl = globalVariables.highscore_url + "&game_mode=" + globalVariables.gameMode + "&order=asc ";
+        if (!globalVariables.madeToTop10) highscoreUrl = globalVariables.highscore_url + "&game_mode=" + globalVariables.gameMode + "&order=asc";
         if (globalVariables.madeToTop10 == a) highscoreUrl = highscoreUrl + "bpm=" + globalVariables.gameTempo + "&game_mode=" + globalVariables.gameMode + "&order=asc";
         hs_get = new UnityEngine.WWW(highscoreUrl);
         yield return hs_get;

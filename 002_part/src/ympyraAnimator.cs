@@ -23,9 +23,9 @@ public class ympyraAnimator : MonoBehaviour
         // Setting the animation started
 
         animaatio.SetBool("ympyraNyt", true);
-        // Waiting for the animation to complete
+        // Waiting for the animation to complete, but no longer than half a beat, so the next beat starts a new flash
 
-        yield return new WaitForSeconds(1);
+        yield return new WaitForSeconds(Mathf.Min(1, bpmInSeconds / 2));
 
         // Setting the animation finished
 

@@ -78,7 +78,9 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.Start(this, routine);
 
 		public Coroutine StartCoroutine(string methodName) =>
-			StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+			Engine.Start(this, (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null), methodName);
+
+		public void StopCoroutine(string methodName) => Engine.Stop(this, methodName);
 	}
 
 	public sealed class Coroutine { }

@@ -1,5 +1,5 @@
-// Stand-ins for the ad service, Unity's scene namespace and UnityScript's built-ins (none of them is
-// on these machines). The ad service is a plain stand-in: every ad is ready and is watched to the end.
+// Stand-ins for the ad service and Unity's scene namespace (neither is on these machines). The ad
+// service is a plain stand-in: every ad is ready and is watched to the end.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -27,12 +27,4 @@ namespace UnityEngine.SceneManagement
 {
 	/// <summary>The scripts only name this namespace; they load scenes through Application.</summary>
 	public static class SceneManager { }
-}
-
-namespace UnityScript.Lang
-{
-	public static class UnityBuiltins
-	{
-		public static int parseInt(string value) => int.Parse(value.Trim());
-	}
 }

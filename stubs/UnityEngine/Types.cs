@@ -72,6 +72,7 @@ namespace UnityEngine
 		public static float Floor(float f) => (float)Math.Floor(f);
 		public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
 		public static float Clamp01(float f) => f < 0 ? 0 : f > 1 ? 1 : f;
+		public static float Min(float a, float b) => Math.Min(a, b);
 	}
 
 	public static class Time
@@ -106,7 +107,8 @@ namespace UnityEngine
 		public static int touchCount => touchList.Count;
 		public static Touch[] touches => touchList.ToArray();
 		public static Touch GetTouch(int index) => touchList[index];
-		public static bool GetMouseButtonDown(int button) => false;
+		/// <summary>As on a device, where touches are also reported as the left mouse button.</summary>
+		public static bool GetMouseButtonDown(int button) => button == 0 && touchList.Exists(t => t.phase == TouchPhase.Began);
 		public static bool GetKey(KeyCode key) => key == KeyCode.Escape && escape;
 		public static bool GetKey(string name) => name == "escape" && escape;
 	}
