@@ -92,7 +92,7 @@ public class PisteTests
 		Assert.Matches("Your Score / [0-9]+ ms", tuloste);
 		Assert.Contains("1\tAnna\t0.", tuloste);
 		Apu.Pelaa("h", Apu.Kierros(-0.02));
-		PlayerPrefs.DeleteAll();
+		PlayerPrefs.DeleteAll(); // the score scene after the round took the record; this one sets it anew
 		Assert.Contains("scene 24taps", Apu.Jatka(skripti, "wait 12\ntype Ville\nclick Try again\npress NappiTryAgain\nwait 0.1\n"));
 		Assert.Equal("Ville", PlayerPrefs.GetString("BestNameLevelBPM94GAMEMODE1"));
 	}
