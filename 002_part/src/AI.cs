@@ -9,10 +9,9 @@ public class AI : MonoBehaviour
 	public GameObject maaTasaIte;
 	public virtual void Start()
 	{
-		bool a = true;
 		// Path finding starts only when the intro flag is set at start-up; otherwise the agent is
 		// never fetched and stays null.
-		if (globalVariables.intro == a) kongonLuo();
+		if (globalVariables.intro == true) kongonLuo();
 	}
 	public virtual void kongonLuo()
 	{

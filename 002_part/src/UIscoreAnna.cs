@@ -703,7 +703,6 @@ public class UIscoreAnna : MonoBehaviour
 
 	public virtual void naytaSijoitusTeksti()
 	{
-		var temp = true;
 		YourNewRecord.SetActive(false);
 		listanKorostus = string.Empty;
 		var parts = kokoScoreLista.Split(new char[]{"\n"[0]});
@@ -712,7 +711,7 @@ public class UIscoreAnna : MonoBehaviour
 		while (forLoop < parts.Length)
 		{
 			tyhja = true;
-			if (globalVariables.madeToTop10 == temp && forLoop == varitaSija - 1)
+			if (globalVariables.madeToTop10 == true && forLoop == varitaSija - 1)
 			{
 				Debug.Log("Väritetään sija " + (varitaSija - 1));
 				listanKorostus = listanKorostus + parts[forLoop] + "\n";

@@ -57,8 +57,6 @@ public class endless : MonoBehaviour {
 	}
 
 	public void Update () {
-		// latenssi 0,5 sec
-		bool latenssi = true;
 		if(Input.GetKey(KeyCode.Escape)){
 			Application.LoadLevel("mode");
 		} // return to previous level
@@ -82,7 +80,7 @@ public class endless : MonoBehaviour {
 		}
 
 		// The grace window is only open while latenssinVerran is true; a tap closes it.
-		if (gameOver==false && (latenssinVerran == latenssi) ) {
+		if (gameOver==false && (latenssinVerran == true) ) {
 			if (AudioSettings.dspTime > latenssinTime) {
 				Debug.Log ("Latenssi game over");
 				GameOver ();

@@ -134,9 +134,6 @@ public class endlessA : MonoBehaviour {
 	}
 
 	public void Update () {
-		// latenssi 0,5 sec
-		bool latenssi = true;
-
 		// object.Equals on the boxed numbers detects a new sprite index without touching sprites
 		// on the audio thread.
 		if (!object.Equals(naytaSprite, naytaSpriteKaytossa))
@@ -157,7 +154,7 @@ public class endlessA : MonoBehaviour {
             }
 		}
 
-		if (gameOver==false && (latenssinVerran == latenssi) ) {
+		if (gameOver==false && (latenssinVerran == true) ) {
 			if (AudioSettings.dspTime > latenssinTime) {
 				Debug.Log ("Latenssi game over");
 				GameOver ();

@@ -201,10 +201,8 @@ public class gameOS : MonoBehaviour {
 		if(!gameOver && globalVariables.gameMode==2 && latenssinVerran && Time.time > latenssinTime) GameOver();
 
 		if (Input.touchCount > 0 && !gameOver) {
-			int count = 0;
 			foreach (Touch touch in Input.touches) {
 				if (touch.phase == TouchPhase.Began) pelaaja ();
-				count++;
 			}
 		}
 
@@ -531,7 +529,6 @@ public class gameOS : MonoBehaviour {
 	}
 
 	public IEnumerator ONLYtallennaPelaajanNimiJaScore24TAPS() {
-		bool saatanVaanMeneTulevina_oOo_BURRITOOOOO = true;
 		naytaGUI = false;
 
 		parasAika = "BestTimeLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode; //TFIRA BestTimeLevel100GAMEMODE1
@@ -544,7 +541,7 @@ public class gameOS : MonoBehaviour {
 			PlayerPrefs.SetFloat(parasAika, scoreTime);
 		}
 
-		if (uusiEnnatys == saatanVaanMeneTulevina_oOo_BURRITOOOOO) {
+		if (uusiEnnatys == true) {
 			parasNimi = "BestNameLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
 			parasId = "BestIdLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
 			PlayerPrefs.SetString(parasNimi, stringToEdit);
@@ -563,7 +560,7 @@ public class gameOS : MonoBehaviour {
 			print("There was an error posting the high score: " + as_get.error);
 		}
 		else {
-			if(uusiEnnatys == saatanVaanMeneTulevina_oOo_BURRITOOOOO) {
+			if(uusiEnnatys == true) {
 				int id = 0;
 				if (int.TryParse(as_get.text, out id)) {
 					PlayerPrefs.SetInt(parasId, id);
@@ -769,8 +766,6 @@ public class gameOS : MonoBehaviour {
 	}
 
 	public void naytaHighscore() {
-		bool x = true;
-
 		string[] aosat = kokoScoreLista.Split("\n"[0]);
 		GUILayout.BeginArea(new Rect(Screen.width/340, Screen.width/340+Screen.height/7, Screen.width, Screen.height/1.169f));
 		GUI.skin = bravaVanGUISkinShadow;
@@ -787,7 +782,7 @@ public class gameOS : MonoBehaviour {
 		bravaVanGUISkin.box.fontSize = Screen.height/19;
 		for (forLoop = 0; forLoop < aosat.Length;) {
 			bravaVanGUISkin.box.normal.textColor = Color.white;
-			if (globalVariables.madeToTop10 == x && forLoop == varitaSija - 1) bravaVanGUISkin.box.normal.textColor = Color.yellow;
+			if (globalVariables.madeToTop10 == true && forLoop == varitaSija - 1) bravaVanGUISkin.box.normal.textColor = Color.yellow;
 			if (!globalVariables.madeToTop10 && !globalVariables.worldRecord && forLoop == 3 && varitaSija == 100) bravaVanGUISkin.box.normal.textColor = Color.yellow;
 
 			GUILayout.Box (aosat[forLoop], GUILayout.Height(Screen.height/16));

@@ -175,8 +175,6 @@ if(animoiX>=0){
 	
     public virtual void OnGUI() {
      
-     // Compared against naytaGUIall in each branch below.
-     bool veriteHyva = true;
 
 
     if(naytaGUIall == true && naytaGUI == true)
@@ -186,7 +184,7 @@ if(animoiX>=0){
     // Each caption is drawn twice. The black copy is offset by Screen.width/240 and drawn first,
     // then the white copy is drawn over it as a drop shadow. Swapping the order would hide the
     // white text. The offset uses integer division, so 480 px gives 2 px.
-    if(globalVariables.gameMode == 2 && naytaGUIall == veriteHyva)
+    if(globalVariables.gameMode == 2 && naytaGUIall == true)
     {
 
         //debug shadow
@@ -211,7 +209,7 @@ if(animoiX>=0){
     GUI.Box ( new Rect ( animoiXII,(Screen.height/6.29f),Screen.width, Screen.height/5), "Keep time as long as you can!" );
     }
 
-    if(globalVariables.gameMode == 1 && naytaGUIall == veriteHyva)
+    if(globalVariables.gameMode == 1 && naytaGUIall == true)
     { 
 
 
@@ -262,7 +260,7 @@ if(animoiX>=0){
 
 
     // Activate the horizontal slider
-	if(globalVariables.unlocked==4 || globalVariables.unlocked==5 && naytaGUIall == veriteHyva)
+	if(globalVariables.unlocked==4 || globalVariables.unlocked==5 && naytaGUIall == true)
 	{
     	freeTempo(); 
     }
@@ -272,7 +270,7 @@ if(animoiX>=0){
     tempoGUISkinFontII.box.fontSize=(Screen.width/18);
 
     
-	if(globalVariables.unlocked == 2 && naytaGUIall == veriteHyva)
+	if(globalVariables.unlocked == 2 && naytaGUIall == true)
 	{
         //debug shadow
         tempoGUISkinFontII.box.normal.textColor = Color.black;
@@ -281,7 +279,7 @@ if(animoiX>=0){
         GUI.Box ( new Rect ( 0, Screen.height/1.77f,Screen.width, Screen.height/3), "New tempos unlocked!" );
     }
 
-    if(globalVariables.unlocked == 4 && naytaGUIall == veriteHyva)
+    if(globalVariables.unlocked == 4 && naytaGUIall == true)
     {
         //debug shadow
         tempoGUISkinFontII.box.normal.textColor = Color.black;
@@ -290,7 +288,7 @@ if(animoiX>=0){
         GUI.Box ( new Rect ( 0, Screen.height/1.77f,Screen.width, Screen.height/3), "All tempos available!" );
     }
  
- if(globalVariables.unlocked == 1 || globalVariables.unlocked == 3 || globalVariables.unlocked == 5 && naytaGUIall == veriteHyva)
+ if(globalVariables.unlocked == 1 || globalVariables.unlocked == 3 || globalVariables.unlocked == 5 && naytaGUIall == true)
  {
 
         //debug shadow
@@ -327,10 +325,10 @@ if(animoiX>=0){
 
     // Stage 1 shows the presets locked, stage 2 adds an arrow to the first preset, and stage 4
     // adds an arrow to the slider area. Stages 3 to 5 use the active presets.
-    if(globalVariables.unlocked == 1 && naytaGUIall == veriteHyva)
+    if(globalVariables.unlocked == 1 && naytaGUIall == true)
     napitLukossa();
 
-    if(globalVariables.unlocked == 2 && naytaGUIall == veriteHyva)
+    if(globalVariables.unlocked == 2 && naytaGUIall == true)
     {
         napit(); 
         napitUnlockedArrow();
@@ -338,7 +336,7 @@ if(animoiX>=0){
     }
 
 
-    if(globalVariables.unlocked == 4 && naytaGUIall == veriteHyva)
+    if(globalVariables.unlocked == 4 && naytaGUIall == true)
     {
         napit(); 
         napitUnlockedArrowII();
@@ -346,7 +344,7 @@ if(animoiX>=0){
     }
 
 	
-	if(globalVariables.unlocked == 3 || globalVariables.unlocked == 4 || globalVariables.unlocked == 5 && naytaGUIall == veriteHyva)
+	if(globalVariables.unlocked == 3 || globalVariables.unlocked == 4 || globalVariables.unlocked == 5 && naytaGUIall == true)
       napit(); 
 
 	

@@ -414,8 +414,6 @@ public class scoreAnna : MonoBehaviour {
 	   
 	void naytaHighscore() {
 			
-			var x = true; //I comment the difference from madeToTop10, if so
-			
 			// Split the list into lines
 			var lines = kokoScoreLista.Split("\n"[0]);
 			
@@ -443,7 +441,7 @@ public class scoreAnna : MonoBehaviour {
            
                bravaVanGUISkin.box.normal.textColor = Color.white;
 
-			   if (globalVariables.madeToTop10 == x && forLoop == varitaSija - 1)
+			   if (globalVariables.madeToTop10 == true && forLoop == varitaSija - 1)
 			       bravaVanGUISkin.box.normal.textColor = Color.yellow;  
 
 			   if (!globalVariables.madeToTop10 && !globalVariables.worldRecord && forLoop == 3 && varitaSija == 100)
@@ -642,8 +640,6 @@ public class scoreAnna : MonoBehaviour {
 	  
 	  IEnumerator ONLYtallennaPelaajanNimiJaScore24TAPS() {
 	    	
-	    	var x = true;
-	    	
 	        naytaGUI = false;
 		  
 		    ///////////////////
@@ -692,7 +688,7 @@ public class scoreAnna : MonoBehaviour {
 			else {
 				
 				//ADDED
-				if (uusiEnnatys == x) {
+				if (uusiEnnatys == true) {
                      int id;
                     
                      if (int.TryParse(as_get.text, out id)) {
@@ -709,8 +705,6 @@ public class scoreAnna : MonoBehaviour {
 	    IEnumerator tallennaPelaajanNimiJaScore24TAPS() {
 	    
 	        int id = 0;
-	    
-	        var x = true;
 	    
 	        naytaGUI = false;
 	    
@@ -778,7 +772,7 @@ public class scoreAnna : MonoBehaviour {
 			}
 			
 			//ADDED 14/09/2014
-			 if (uusiEnnatys == x) {
+			 if (uusiEnnatys == true) {
 			      //Print to highscore score list the new updated score
 			      parasNimi = "BestNameLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
 			      parasId = "BestIdLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;

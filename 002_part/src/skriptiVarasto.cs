@@ -93,13 +93,12 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
     }
     public void Update()
     {
-        bool y = true;
         UnityEngine.UI.Text a = (UnityEngine.UI.Text)sunScoreTxt.GetComponent(typeof(UnityEngine.UI.Text));
         if (globalVariables.gameMode == 1)
             if (globalVariables.gameMode == 1 && !GUInaytaHighscore)
             {
                 if (!uusiEnnatys) a.text = "Your Score\n" + scoreAccuracy.ToString("#") + " ms";
-                if (uusiEnnatys == y) a.text = "Your new record!\n" + scoreAccuracy.ToString("#") + " ms";
+                if (uusiEnnatys == true) a.text = "Your new record!\n" + scoreAccuracy.ToString("#") + " ms";
                 UnityEngine.UI.Text x = (UnityEngine.UI.Text)senseiTxt.GetComponent(typeof(UnityEngine.UI.Text));
                 x.text = sensei;
             }
@@ -109,10 +108,10 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
                 a.text = string.Empty;
             }
         if (globalVariables.gameMode == 2)
-            if (GUIpelaajanNimi == y)
+            if (GUIpelaajanNimi == true)
             {
                 TryAgainNappi.SetActive(false);
-                if (uusiEnnatys == y) YourNewRecord.SetActive(true);
+                if (uusiEnnatys == true) YourNewRecord.SetActive(true);
                 a.text = pelaajanAikaOn;
             }
             else
@@ -124,32 +123,29 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
     }
     public void NappiTryAgain()
     {
-        bool a = true;
-        if (GUInaytaHighscore == a)
+        if (GUInaytaHighscore == true)
         {
             if (globalVariables.gameMode == 1) UnityEngine.Application.LoadLevel("24taps");
             if (globalVariables.gameMode == 2) UnityEngine.Application.LoadLevel("endless");
         }
-        else if (globalVariables.gameMode == 1 && naytaTryAgain == a) StartCoroutine(ONLYtallennaPelaajanNimiJaScore24TAPS());
+        else if (globalVariables.gameMode == 1 && naytaTryAgain == true) StartCoroutine(ONLYtallennaPelaajanNimiJaScore24TAPS());
     }
     public void NappiContinue()
     {
-        bool a = true;
-        if (GUInaytaHighscore == a) UnityEngine.Application.LoadLevel("mode");
+        if (GUInaytaHighscore == true) UnityEngine.Application.LoadLevel("mode");
         else
         {
-            if (globalVariables.gameMode == 1 && naytaGUI == a) StartCoroutine(tallennaPelaajanNimiJaScore24TAPS());
-            if (globalVariables.gameMode == 2 && GUIpelaajanNimi == a) StartCoroutine(ENDLESStallenna());
+            if (globalVariables.gameMode == 1 && naytaGUI == true) StartCoroutine(tallennaPelaajanNimiJaScore24TAPS());
+            if (globalVariables.gameMode == 2 && GUIpelaajanNimi == true) StartCoroutine(ENDLESStallenna());
         }
     }
     public void OnGUI()
     {
-        bool a = true;
         if (naytaGUI)
         {
             if (globalVariables.gameMode == 1)
             {
-                if (globalVariables.gameMode == 1 && GUInaytaHighscore == a) naytaHighscore();
+                if (globalVariables.gameMode == 1 && GUInaytaHighscore == true) naytaHighscore();
                 if (globalVariables.gameMode == 1 && !GUInaytaHighscore)
                 {
                     palkkienValiGrafiikassa = UnityEngine.Screen.width / 64 * 2;
@@ -214,8 +210,8 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
             if (globalVariables.gameMode == 2)
             {
                 UnityEngine.GUI.skin = bravaVanGUISkin;
-                if (GUInaytaHighscore == a) naytaHighscore();
-                if (GUIpelaajanNimi == a)
+                if (GUInaytaHighscore == true) naytaHighscore();
+                if (GUIpelaajanNimi == true)
                 {
                     bravaVanGUISkin.textField.fontSize = UnityEngine.Screen.height / 11;
                     stringToEdit = UnityEngine.GUI.TextField(new UnityEngine.Rect(0, UnityEngine.Screen.height / 1.81f, UnityEngine.Screen.width, UnityEngine.Screen.height / 5), stringToEdit, 24);
@@ -248,7 +244,6 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
     public System.Collections.IEnumerator ENDLESStallenna()
     {
         int id = default;
-        bool a = true;
         UnityEngine.Debug.Log("function ENDLESStallenna()");
         naytaGUI = false;
         GUIpelaajanNimi = false;
@@ -289,7 +284,7 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
                 varitaSija = theInt;
             }
         }
-        if (uusiEnnatys == a)
+        if (uusiEnnatys == true)
         {
             parasNimi = "BestNameLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
             parasId = "BestIdLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
@@ -297,7 +292,7 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
             UnityEngine.PlayerPrefs.SetInt(parasId, id);
         }
         if (!globalVariables.madeToTop10) highscoreUrl = globalVariables.highscore_url + "&order=desc";
-        if (globalVariables.madeToTop10 == a) highscoreUrl = highscoreUrl + "bpm=" + globalVariables.gameTempo + "&game_mode=" + globalVariables.gameMode + "&order=desc";
+        if (globalVariables.madeToTop10 == true) highscoreUrl = highscoreUrl + "bpm=" + globalVariables.gameTempo + "&game_mode=" + globalVariables.gameMode + "&order=desc";
         kokoScoreLista = "Loading scores\n(Internet access required)";
         hs_get = new UnityEngine.WWW(highscoreUrl);
         yield return hs_get;
@@ -308,7 +303,6 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
     }
     public void naytaHighscore()
     {
-        bool x = true;
         string[] a = kokoScoreLista.Split("\n"[0]);
         UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(UnityEngine.Screen.width / 340, UnityEngine.Screen.width / 340 + UnityEngine.Screen.height / 7, UnityEngine.Screen.width, UnityEngine.Screen.height / 1.169f));
         UnityEngine.GUI.skin = bravaVanGUISkin;
@@ -320,7 +314,7 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
         while (forLoop < a.Length)
         {
             bravaVanGUISkin.box.normal.textColor = UnityEngine.Color.white;
-            if (globalVariables.madeToTop10 == x && forLoop == varitaSija - 1) bravaVanGUISkin.box.normal.textColor = UnityEngine.Color.yellow;
+            if (globalVariables.madeToTop10 == true && forLoop == varitaSija - 1) bravaVanGUISkin.box.normal.textColor = UnityEngine.Color.yellow;
             if (!globalVariables.madeToTop10 && !globalVariables.worldRecord && forLoop == 3 && varitaSija == 100) bravaVanGUISkin.box.normal.textColor = UnityEngine.Color.yellow;
             UnityEngine.GUILayout.Box(a[forLoop], UnityEngine.GUILayout.Height(UnityEngine.Screen.height / 16));
             forLoop++;
@@ -458,7 +452,6 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
     }
     public System.Collections.IEnumerator ONLYtallennaPelaajanNimiJaScore24TAPS()
     {
-        bool a = true;
         naytaGUI = false;
         parasAika = "BestTimeLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
         if (UnityEngine.PlayerPrefs.GetFloat(parasAika) == 0)
@@ -471,7 +464,7 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
             uusiEnnatys = true;
             UnityEngine.PlayerPrefs.SetFloat(parasAika, scoreTime);
         }
-        if (uusiEnnatys == a)
+        if (uusiEnnatys == true)
         {
             parasNimi = "BestNameLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
             parasId = "BestIdLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
@@ -484,7 +477,7 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
         UnityEngine.WWW as_get = new UnityEngine.WWW(addscore_url);
         yield return as_get;
         if (!string.IsNullOrEmpty(as_get.error)) UnityEngine.MonoBehaviour.print("There was an error posting the high score: " + as_get.error);
-        else if (uusiEnnatys == a)
+        else if (uusiEnnatys == true)
         {
             int id2;
             id2 = default(int);
@@ -495,7 +488,6 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
     public System.Collections.IEnumerator tallennaPelaajanNimiJaScore24TAPS()
     {
         int id = default;
-        bool a = true;
         naytaGUI = false;
         UnityEngine.PlayerPrefs.SetString("Player Name", stringToEdit);
         pelaajanNimi = stringToEdit;
@@ -536,7 +528,7 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
                 varitaSija = theInt;
             }
         }
-        if (uusiEnnatys == a)
+        if (uusiEnnatys == true)
         {
             parasNimi = "BestNameLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
             parasId = "BestIdLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
@@ -545,7 +537,7 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
         }
         kokoScoreLista = "Loading scores\n(Internet access required)";
         if (!globalVariables.madeToTop10) highscoreUrl = globalVariables.highscore_url + "&game_mode=" + globalVariables.gameMode + "&order=asc";
-        if (globalVariables.madeToTop10 == a) highscoreUrl = highscoreUrl + "bpm=" + globalVariables.gameTempo + "&game_mode=" + globalVariables.gameMode + "&order=asc";
+        if (globalVariables.madeToTop10 == true) highscoreUrl = highscoreUrl + "bpm=" + globalVariables.gameTempo + "&game_mode=" + globalVariables.gameMode + "&order=asc";
         hs_get = new UnityEngine.WWW(highscoreUrl);
         yield return hs_get;
         if (!string.IsNullOrEmpty(hs_get.error)) UnityEngine.MonoBehaviour.print("There was an error getting the high score: " + hs_get.error);
@@ -555,6 +547,6 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
             GUInaytaHighscore = true;
             naytaGUI = true;
         }
-        if (tryAgain == a) UnityEngine.Application.LoadLevel("mode");
+        if (tryAgain == true) UnityEngine.Application.LoadLevel("mode");
     }
 }
