@@ -74,7 +74,7 @@ public class UImode : MonoBehaviour {
         globalVariables.gameTempo = 40;
         Slider sliderVal = (Slider) sliderValue.GetComponent(typeof(Slider));
         // Setting the slider is enough; TempoBPM copies it back into gameTempo on the next frame.
-        sliderVal.value = (int) (globalVariables.gameTempo);
+        sliderVal.value = globalVariables.gameTempo;
         
     }
     public void SetTempoModerately ()
@@ -84,7 +84,7 @@ public class UImode : MonoBehaviour {
         }
         globalVariables.gameTempo = 100;
         Slider sliderVal = (Slider) sliderValue.GetComponent(typeof(Slider));
-        sliderVal.value = (int) (globalVariables.gameTempo);
+        sliderVal.value = globalVariables.gameTempo;
     }
     public void SetTempoSlow ()
     {
@@ -92,7 +92,7 @@ public class UImode : MonoBehaviour {
         globalVariables.gameTempo = 65;
         Slider sliderVal = (Slider) sliderValue.GetComponent(typeof(Slider));
 
-        sliderVal.value = (int) (globalVariables.gameTempo);
+        sliderVal.value = globalVariables.gameTempo;
     }
     public void SetTempoFast ()
     {
@@ -101,6 +101,6 @@ public class UImode : MonoBehaviour {
         }
         globalVariables.gameTempo = 160;
         Slider sliderVal = (Slider) sliderValue.GetComponent(typeof(Slider));
-        sliderVal.value = (int) (globalVariables.gameTempo);
+        sliderVal.value = globalVariables.gameTempo;
     }
 }

@@ -66,7 +66,7 @@ public class UIscoreAnna : MonoBehaviour
 
 	public virtual void Start()
 	{
-		varjoLeveys = (float) (Screen.width / 240);
+		varjoLeveys = Screen.width / 240;
 		naytaGUI = false;
 		stringToEdit = PlayerPrefs.GetString("Player Name");
 		if (stringToEdit == string.Empty)
@@ -82,7 +82,7 @@ public class UIscoreAnna : MonoBehaviour
 				globalVariables.gameTempo = 94;
 				globalVariables.viive = 0.5f;
 			}
-			bpm = (float) globalVariables.gameTempo;
+			bpm = globalVariables.gameTempo;
 			bpmInSeconds = 60 / bpm;
 			palkinSuhteellinen = 0.024f;
 			pisteidenKerroin = 1000;
@@ -219,7 +219,7 @@ public class UIscoreAnna : MonoBehaviour
 			{
 				if (globalVariables.gameMode == 1 && !GUInaytaHighscore)
 				{
-					palkkienValiGrafiikassa = (float) (Screen.width / 64 * 2);
+					palkkienValiGrafiikassa = Screen.width / 64 * 2;
 					palkkienKorkeusGrafiikassa = Screen.height * 0.34f;
 					palkkienRako = 25f;
 					GUI.DrawTexture(new Rect(0 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[0] * -1), palkkiYlos);
@@ -345,7 +345,6 @@ public class UIscoreAnna : MonoBehaviour
 		}
 		else
 		{
-			id = default(int);
 			var highscore_url = highscoreUrl;
 			if (int.TryParse(as_get.text, out id))
 				highscore_url = highscoreUrl + "id=" + id;
@@ -593,7 +592,7 @@ public class UIscoreAnna : MonoBehaviour
 		}
 		else if (uusiEnnatys == true)
 		{
-			var id = default(int);
+			int id;
 			if (int.TryParse(as_get.text, out id))
 				PlayerPrefs.SetInt(parasId, id);
 		}
@@ -621,7 +620,6 @@ public class UIscoreAnna : MonoBehaviour
 		}
 		else
 		{
-			id = default(int);
 			var highscore_url = highscoreUrl;
 			if (int.TryParse(as_get.text, out id))
 				highscore_url = highscoreUrl + "id=" + id;
@@ -728,7 +726,7 @@ public class UIscoreAnna : MonoBehaviour
 			forLoop += 1;
 		}
 		var sijoituksetText = (Text) ennatysListaus.GetComponent(typeof(Text));
-		sijoituksetText.text = kokoScoreLista.ToString();
+		sijoituksetText.text = kokoScoreLista;
 		Debug.Log("Valmis tuotos " + listanKorostus);
 		var sijoituksetKorostusText = (Text) ennatysListausKorostus.GetComponent(typeof(Text));
 		sijoituksetKorostusText.text = listanKorostus;

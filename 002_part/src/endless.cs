@@ -44,7 +44,7 @@ public class endless : MonoBehaviour {
 		
 		Debug.Log(globalVariables.gameTempo);
 		bpm = globalVariables.gameTempo;
-		bpmInSeconds = (float) 60/bpm;
+		bpmInSeconds = 60/bpm;
 
 		// on vaan äänitiedostoja tempojen mukaan:
 		GetComponent<AudioSource> ().clip = (AudioClip) Resources.Load(bpm.ToString(), typeof (AudioClip));

@@ -627,7 +627,6 @@ public class gameOS : MonoBehaviour {
 			print("There was an error posting the high score: " + as_get.error);
 		}
 		else {
-			id = 0;
 			string highscore_url2 = highscoreUrl;
 			if (int.TryParse(as_get.text, out id)) highscore_url2 = highscoreUrl + "id=" + id;
 			else highscore_url2 = highscoreUrl;
@@ -703,7 +702,6 @@ public class gameOS : MonoBehaviour {
 			print("There was an error posting the high score: " + as_get.error);
 		}
 		else {
-			id = 0;
 			string highscore_url2 = highscoreUrl;
 			if (int.TryParse(as_get.text, out id)) highscore_url2 = highscoreUrl + "id=" + id;
 			else highscore_url2 = highscoreUrl;

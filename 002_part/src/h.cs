@@ -36,7 +36,7 @@ public class h : MonoBehaviour {
 		
 		bpm = globalVariables.gameTempo;
 		// Beat length in seconds, e.g. 94 BPM gives 60/94 ≈ 0.638 s.
-		bpmInSeconds = (float) 60/bpm;
+		bpmInSeconds = 60/bpm;
 
 		// on vaan äänitiedostoja tempojen mukaan:
 		GetComponent<AudioSource> ().clip = (AudioClip) Resources.Load(bpm.ToString(), typeof (AudioClip));

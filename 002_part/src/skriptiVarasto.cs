@@ -256,7 +256,6 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
         if (!string.IsNullOrEmpty(as_get.error)) UnityEngine.MonoBehaviour.print("There was an error posting the high score: " + as_get.error);
         else
         {
-            id = default(int);
             string highscore_url = highscoreUrl;
             if (int.TryParse(as_get.text, out id)) highscore_url = highscoreUrl + "id=" + id;
             else highscore_url = highscoreUrl;
@@ -479,9 +478,8 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
         if (!string.IsNullOrEmpty(as_get.error)) UnityEngine.MonoBehaviour.print("There was an error posting the high score: " + as_get.error);
         else if (uusiEnnatys == true)
         {
-            int id2;
-            id2 = default(int);
-            if (int.TryParse(as_get.text, out id2)) UnityEngine.PlayerPrefs.SetInt(parasId, id2);
+            int id;
+            if (int.TryParse(as_get.text, out id)) UnityEngine.PlayerPrefs.SetInt(parasId, id);
         }
         UnityEngine.Application.LoadLevel("24taps");
     }
@@ -498,7 +496,6 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
         if (!string.IsNullOrEmpty(as_get.error)) UnityEngine.MonoBehaviour.print("There was an error posting the high score: " + as_get.error);
         else
         {
-            id = default(int);
             string highscore_url = highscoreUrl;
             if (int.TryParse(as_get.text, out id)) highscore_url = highscoreUrl + "id=" + id;
             else highscore_url = highscoreUrl;
