@@ -1,18 +1,22 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
 [System.Serializable]
-public class skriptiVarasto : UnityEngine.MonoBehaviour
+public class skriptiVarasto : MonoBehaviour
 {
-    public UnityEngine.GameObject sunScoreTxt;
-    public UnityEngine.GameObject senseiTxt;
-    public UnityEngine.GameObject YourNewRecord;
-    public UnityEngine.GameObject TryAgainNappi;
-    public UnityEngine.GameObject ContinueNappi;
+    public GameObject sunScoreTxt;
+    public GameObject senseiTxt;
+    public GameObject YourNewRecord;
+    public GameObject TryAgainNappi;
+    public GameObject ContinueNappi;
     public float bpm;
-    public UnityEngine.Texture2D palkkiYlos;
-    public UnityEngine.Texture2D palkkiAlas;
+    public Texture2D palkkiYlos;
+    public Texture2D palkkiAlas;
     public float scoreTime;
-    public UnityEngine.AudioClip kongo;
-    public UnityEngine.AudioClip kongoII;
-    public UnityEngine.GUISkin bravaVanGUISkin;
+    public AudioClip kongo;
+    public AudioClip kongoII;
+    public GUISkin bravaVanGUISkin;
     public string stringToEdit;
     public string pelaajanNimi;
     public string parasNimi;
@@ -45,8 +49,8 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
     public string addScoreUrl;
     public string highscoreUrl;
     public string getpositionUrl;
-    public UnityEngine.WWW gp_get;
-    public UnityEngine.WWW hs_get;
+    public WWW gp_get;
+    public WWW hs_get;
     public float[] metroniminAjat;
     public float[] pelaajanAjat;
     public float[] vasenPalkkiPros;
@@ -62,14 +66,14 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
     }
     public void Start()
     {
-        varjoLeveys = UnityEngine.Screen.width / 240;
+        varjoLeveys = Screen.width / 240;
         naytaGUI = false;
-        stringToEdit = UnityEngine.PlayerPrefs.GetString("Player Name");
+        stringToEdit = PlayerPrefs.GetString("Player Name");
         if (stringToEdit == string.Empty) stringToEdit = "Name";
         if (globalVariables.gameMode == 1)
         {
-            this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(kongoII, 0.54f);
-            globalVariables.gameTempo = UnityEngine.PlayerPrefs.GetInt("Game Tempo");
+            GetComponent<AudioSource>().PlayOneShot(kongoII, 0.54f);
+            globalVariables.gameTempo = PlayerPrefs.GetInt("Game Tempo");
             if (globalVariables.gameTempo == 0)
             {
                 globalVariables.gameTempo = 94;
@@ -81,25 +85,25 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
             pisteidenKerroin = 1000;
             StartCoroutine(laskeTarkkuusScoreNow());
         }
-        if (globalVariables.gameMode == 2) this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(kongo, 0.24f);
+        if (globalVariables.gameMode == 2) GetComponent<AudioSource>().PlayOneShot(kongo, 0.24f);
         if (globalVariables.gameMode == 2)
         {
             GUInaytaHighscore = false;
             GUIpelaajanNimi = false;
             scoreTime = globalVariables.scoreTime;
-            this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(kongoII, 0.54f);
+            GetComponent<AudioSource>().PlayOneShot(kongoII, 0.54f);
             laskeTimeScoreNow();
         }
     }
     public void Update()
     {
-        UnityEngine.UI.Text a = (UnityEngine.UI.Text)sunScoreTxt.GetComponent(typeof(UnityEngine.UI.Text));
+        Text a = (Text)sunScoreTxt.GetComponent(typeof(Text));
         if (globalVariables.gameMode == 1)
             if (globalVariables.gameMode == 1 && !GUInaytaHighscore)
             {
                 if (!uusiEnnatys) a.text = "Your Score\n" + scoreAccuracy.ToString("#") + " ms";
                 if (uusiEnnatys == true) a.text = "Your new record!\n" + scoreAccuracy.ToString("#") + " ms";
-                UnityEngine.UI.Text x = (UnityEngine.UI.Text)senseiTxt.GetComponent(typeof(UnityEngine.UI.Text));
+                Text x = (Text)senseiTxt.GetComponent(typeof(Text));
                 x.text = sensei;
             }
             else
@@ -125,14 +129,14 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
     {
         if (GUInaytaHighscore == true)
         {
-            if (globalVariables.gameMode == 1) UnityEngine.Application.LoadLevel("24taps");
-            if (globalVariables.gameMode == 2) UnityEngine.Application.LoadLevel("endless");
+            if (globalVariables.gameMode == 1) Application.LoadLevel("24taps");
+            if (globalVariables.gameMode == 2) Application.LoadLevel("endless");
         }
         else if (globalVariables.gameMode == 1 && naytaTryAgain == true) StartCoroutine(ONLYtallennaPelaajanNimiJaScore24TAPS());
     }
     public void NappiContinue()
     {
-        if (GUInaytaHighscore == true) UnityEngine.Application.LoadLevel("mode");
+        if (GUInaytaHighscore == true) Application.LoadLevel("mode");
         else
         {
             if (globalVariables.gameMode == 1 && naytaGUI == true) StartCoroutine(tallennaPelaajanNimiJaScore24TAPS());
@@ -148,73 +152,73 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
                 if (globalVariables.gameMode == 1 && GUInaytaHighscore == true) naytaHighscore();
                 if (globalVariables.gameMode == 1 && !GUInaytaHighscore)
                 {
-                    palkkienValiGrafiikassa = UnityEngine.Screen.width / 64 * 2;
-                    palkkienKorkeusGrafiikassa = UnityEngine.Screen.height * 0.34f;
+                    palkkienValiGrafiikassa = Screen.width / 64 * 2;
+                    palkkienKorkeusGrafiikassa = Screen.height * 0.34f;
                     palkkienRako = 25f;
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[0] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[0]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 1 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[1] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 1 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[1]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 2 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[2] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 2 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[2]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 3 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[3] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 3 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[3]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 4 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[4] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 4 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[4]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 5 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[5] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 5 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[5]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 6 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[6] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 6 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[6]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 7 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[7] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 7 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[7]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 8 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[8] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 8 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[8]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 9 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[9] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 9 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[9]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 10 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[10] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 10 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[10]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 11 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[11] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 11 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[11]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 12 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[12] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 12 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[12]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 13 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[13] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 13 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[13]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 14 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[14] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 14 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[14]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 15 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[15] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 15 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[15]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 16 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[16] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 16 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[16]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 17 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[17] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 17 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[17]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 18 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[18] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 18 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[18]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 19 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[19] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 19 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[19]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 20 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[20] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 20 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[20]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 21 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[21] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 21 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[21]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 22 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[22] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 22 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[22]), palkkiAlas);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 23 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[23] * -1), palkkiYlos);
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / palkkienRako * 23 + palkkienValiGrafiikassa, UnityEngine.Screen.height / 2, UnityEngine.Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[23]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(0 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[0] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(0 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[0]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 1 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[1] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 1 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[1]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 2 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[2] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 2 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[2]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 3 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[3] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 3 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[3]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 4 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[4] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 4 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[4]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 5 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[5] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 5 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[5]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 6 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[6] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 6 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[6]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 7 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[7] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 7 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[7]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 8 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[8] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 8 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[8]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 9 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[9] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 9 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[9]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 10 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[10] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 10 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[10]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 11 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[11] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 11 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[11]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 12 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[12] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 12 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[12]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 13 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[13] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 13 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[13]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 14 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[14] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 14 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[14]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 15 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[15] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 15 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[15]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 16 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[16] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 16 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[16]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 17 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[17] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 17 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[17]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 18 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[18] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 18 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[18]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 19 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[19] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 19 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[19]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 20 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[20] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 20 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[20]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 21 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[21] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 21 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[21]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 22 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[22] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 22 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[22]), palkkiAlas);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 23 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * vasenPalkkiProsA[23] * -1), palkkiYlos);
+                    GUI.DrawTexture(new Rect(Screen.width / palkkienRako * 23 + palkkienValiGrafiikassa, Screen.height / 2, Screen.width / 12f - palkkienValiGrafiikassa * 2, palkkienKorkeusGrafiikassa * oikeaPalkkiProsA[23]), palkkiAlas);
                     if (annaNimi)
                     {
-                        UnityEngine.GUI.skin = bravaVanGUISkin;
-                        bravaVanGUISkin.textField.fontSize = UnityEngine.Screen.height / 11;
-                        stringToEdit = UnityEngine.GUI.TextField(new UnityEngine.Rect(0, UnityEngine.Screen.height / 1.81f, UnityEngine.Screen.width, UnityEngine.Screen.height / 5), stringToEdit, 24);
+                        GUI.skin = bravaVanGUISkin;
+                        bravaVanGUISkin.textField.fontSize = Screen.height / 11;
+                        stringToEdit = GUI.TextField(new Rect(0, Screen.height / 1.81f, Screen.width, Screen.height / 5), stringToEdit, 24);
                     }
                 }
             }
             if (globalVariables.gameMode == 2)
             {
-                UnityEngine.GUI.skin = bravaVanGUISkin;
+                GUI.skin = bravaVanGUISkin;
                 if (GUInaytaHighscore == true) naytaHighscore();
                 if (GUIpelaajanNimi == true)
                 {
-                    bravaVanGUISkin.textField.fontSize = UnityEngine.Screen.height / 11;
-                    stringToEdit = UnityEngine.GUI.TextField(new UnityEngine.Rect(0, UnityEngine.Screen.height / 1.81f, UnityEngine.Screen.width, UnityEngine.Screen.height / 5), stringToEdit, 24);
+                    bravaVanGUISkin.textField.fontSize = Screen.height / 11;
+                    stringToEdit = GUI.TextField(new Rect(0, Screen.height / 1.81f, Screen.width, Screen.height / 5), stringToEdit, 24);
                 }
             }
         }
@@ -222,38 +226,38 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
     public void laskeTimeScoreNow()
     {
         parasAika = "BestTimeLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
-        UnityEngine.Debug.Log("parasAika = " + parasAika);
-        UnityEngine.Debug.Log("PlayerPrefs.GetFloat(parasAika) = " + UnityEngine.PlayerPrefs.GetFloat(parasAika));
-        if (UnityEngine.PlayerPrefs.GetFloat(parasAika) == 0)
+        Debug.Log("parasAika = " + parasAika);
+        Debug.Log("PlayerPrefs.GetFloat(parasAika) = " + PlayerPrefs.GetFloat(parasAika));
+        if (PlayerPrefs.GetFloat(parasAika) == 0)
         {
-            UnityEngine.PlayerPrefs.SetFloat(parasAika, scoreTime);
+            PlayerPrefs.SetFloat(parasAika, scoreTime);
             uusiEnnatys = true;
-            UnityEngine.Debug.Log("Ennätys ok! Eka aika.");
+            Debug.Log("Ennätys ok! Eka aika.");
         }
-        if (!(scoreTime <= UnityEngine.PlayerPrefs.GetFloat(parasAika)))
+        if (!(scoreTime <= PlayerPrefs.GetFloat(parasAika)))
         {
-            UnityEngine.Debug.Log("Ennätys ok! Parempi kuin ennen.");
+            Debug.Log("Ennätys ok! Parempi kuin ennen.");
             uusiEnnatys = true;
-            UnityEngine.PlayerPrefs.SetFloat(parasAika, scoreTime);
+            PlayerPrefs.SetFloat(parasAika, scoreTime);
         }
-        if (!(scoreTime < 3600)) pelaajanAikaOn = "Time: " + UnityEngine.Mathf.Floor(scoreTime / 3600).ToString("00") + ":" + UnityEngine.Mathf.Floor((scoreTime % 3600) / 60).ToString("00") + ":" + UnityEngine.Mathf.Floor((scoreTime % 3600) % 60).ToString("00");
-        else pelaajanAikaOn = "Time: " + UnityEngine.Mathf.Floor((scoreTime % 3600) / 60).ToString("00") + ":" + UnityEngine.Mathf.Floor((scoreTime % 3600) % 60).ToString("00");
+        if (!(scoreTime < 3600)) pelaajanAikaOn = "Time: " + Mathf.Floor(scoreTime / 3600).ToString("00") + ":" + Mathf.Floor((scoreTime % 3600) / 60).ToString("00") + ":" + Mathf.Floor((scoreTime % 3600) % 60).ToString("00");
+        else pelaajanAikaOn = "Time: " + Mathf.Floor((scoreTime % 3600) / 60).ToString("00") + ":" + Mathf.Floor((scoreTime % 3600) % 60).ToString("00");
         GUIpelaajanNimi = true;
         naytaGUI = true;
     }
-    public System.Collections.IEnumerator ENDLESStallenna()
+    public IEnumerator ENDLESStallenna()
     {
         int id = default;
-        UnityEngine.Debug.Log("function ENDLESStallenna()");
+        Debug.Log("function ENDLESStallenna()");
         naytaGUI = false;
         GUIpelaajanNimi = false;
-        UnityEngine.PlayerPrefs.SetString("Player Name", stringToEdit);
+        PlayerPrefs.SetString("Player Name", stringToEdit);
         pelaajanNimi = stringToEdit;
         string hash = md5functions.Md5Sum(pelaajanNimi + scoreTime + globalVariables.gameTempo + globalVariables.gameMode + secretKey);
-        string addscore_url = addScoreUrl + "name=" + UnityEngine.WWW.EscapeURL(pelaajanNimi) + "&score=" + scoreTime + "&bpm=" + globalVariables.gameTempo + "&game_mode=" + globalVariables.gameMode + "&hash=" + hash + "&platform=3";
-        UnityEngine.WWW as_get = new UnityEngine.WWW(addscore_url);
+        string addscore_url = addScoreUrl + "name=" + WWW.EscapeURL(pelaajanNimi) + "&score=" + scoreTime + "&bpm=" + globalVariables.gameTempo + "&game_mode=" + globalVariables.gameMode + "&hash=" + hash + "&platform=3";
+        WWW as_get = new WWW(addscore_url);
         yield return as_get;
-        if (!string.IsNullOrEmpty(as_get.error)) UnityEngine.MonoBehaviour.print("There was an error posting the high score: " + as_get.error);
+        if (!string.IsNullOrEmpty(as_get.error)) print("There was an error posting the high score: " + as_get.error);
         else
         {
             string highscore_url = highscoreUrl;
@@ -264,9 +268,9 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
         globalVariables.madeToTop10 = false;
         globalVariables.worldRecord = false;
         getpositionUrl = getpositionUrl + "id=" + id + "&order=desc";
-        gp_get = new UnityEngine.WWW(getpositionUrl);
+        gp_get = new WWW(getpositionUrl);
         yield return gp_get;
-        if (!string.IsNullOrEmpty(gp_get.error)) UnityEngine.MonoBehaviour.print("There was an error getting the high score: " + gp_get.error);
+        if (!string.IsNullOrEmpty(gp_get.error)) print("There was an error getting the high score: " + gp_get.error);
         else
         {
             int.TryParse(gp_get.text, out int theInt);
@@ -287,15 +291,15 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
         {
             parasNimi = "BestNameLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
             parasId = "BestIdLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
-            UnityEngine.PlayerPrefs.SetString(parasNimi, pelaajanNimi);
-            UnityEngine.PlayerPrefs.SetInt(parasId, id);
+            PlayerPrefs.SetString(parasNimi, pelaajanNimi);
+            PlayerPrefs.SetInt(parasId, id);
         }
         if (!globalVariables.madeToTop10) highscoreUrl = globalVariables.highscore_url + "&order=desc";
         if (globalVariables.madeToTop10 == true) highscoreUrl = highscoreUrl + "bpm=" + globalVariables.gameTempo + "&game_mode=" + globalVariables.gameMode + "&order=desc";
         kokoScoreLista = "Loading scores\n(Internet access required)";
-        hs_get = new UnityEngine.WWW(highscoreUrl);
+        hs_get = new WWW(highscoreUrl);
         yield return hs_get;
-        if (!string.IsNullOrEmpty(hs_get.error)) UnityEngine.MonoBehaviour.print("There was an error getting the high score: " + hs_get.error);
+        if (!string.IsNullOrEmpty(hs_get.error)) print("There was an error getting the high score: " + hs_get.error);
         else kokoScoreLista = hs_get.text;
         GUInaytaHighscore = true;
         naytaGUI = true;
@@ -303,24 +307,24 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
     public void naytaHighscore()
     {
         string[] a = kokoScoreLista.Split("\n"[0]);
-        UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(UnityEngine.Screen.width / 340, UnityEngine.Screen.width / 340 + UnityEngine.Screen.height / 7, UnityEngine.Screen.width, UnityEngine.Screen.height / 1.169f));
-        UnityEngine.GUI.skin = bravaVanGUISkin;
-        bravaVanGUISkin.box.fontSize = UnityEngine.Screen.height / 19;
-        for (forLoop = 0; forLoop < a.Length; UnityEngine.GUILayout.Box(a[forLoop], UnityEngine.GUILayout.Height(UnityEngine.Screen.height / 16)), forLoop++) bravaVanGUISkin.box.normal.textColor = UnityEngine.Color.black;
-        UnityEngine.GUILayout.EndArea();
-        UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(0, UnityEngine.Screen.height / 7, UnityEngine.Screen.width, UnityEngine.Screen.height / 1.169f));
+        GUILayout.BeginArea(new Rect(Screen.width / 340, Screen.width / 340 + Screen.height / 7, Screen.width, Screen.height / 1.169f));
+        GUI.skin = bravaVanGUISkin;
+        bravaVanGUISkin.box.fontSize = Screen.height / 19;
+        for (forLoop = 0; forLoop < a.Length; GUILayout.Box(a[forLoop], GUILayout.Height(Screen.height / 16)), forLoop++) bravaVanGUISkin.box.normal.textColor = Color.black;
+        GUILayout.EndArea();
+        GUILayout.BeginArea(new Rect(0, Screen.height / 7, Screen.width, Screen.height / 1.169f));
         forLoop = 0;
         while (forLoop < a.Length)
         {
-            bravaVanGUISkin.box.normal.textColor = UnityEngine.Color.white;
-            if (globalVariables.madeToTop10 == true && forLoop == varitaSija - 1) bravaVanGUISkin.box.normal.textColor = UnityEngine.Color.yellow;
-            if (!globalVariables.madeToTop10 && !globalVariables.worldRecord && forLoop == 3 && varitaSija == 100) bravaVanGUISkin.box.normal.textColor = UnityEngine.Color.yellow;
-            UnityEngine.GUILayout.Box(a[forLoop], UnityEngine.GUILayout.Height(UnityEngine.Screen.height / 16));
+            bravaVanGUISkin.box.normal.textColor = Color.white;
+            if (globalVariables.madeToTop10 == true && forLoop == varitaSija - 1) bravaVanGUISkin.box.normal.textColor = Color.yellow;
+            if (!globalVariables.madeToTop10 && !globalVariables.worldRecord && forLoop == 3 && varitaSija == 100) bravaVanGUISkin.box.normal.textColor = Color.yellow;
+            GUILayout.Box(a[forLoop], GUILayout.Height(Screen.height / 16));
             forLoop++;
         }
-        UnityEngine.GUILayout.EndArea();
+        GUILayout.EndArea();
     }
-    public System.Collections.IEnumerator laskeTarkkuusScoreNow()
+    public IEnumerator laskeTarkkuusScoreNow()
     {
         TryAgainNappi.SetActive(false);
         ContinueNappi.SetActive(false);
@@ -393,7 +397,7 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
             if (pelaajanAjat[forLoop] == metroniminAjat[forLoop] + globalVariables.viive) scoreAccuracyTrue += 0;
             forLoop++;
         }
-        suhde = UnityEngine.Mathf.Ceil(scoreDifference / bpmInSeconds) * bpmInSeconds;
+        suhde = Mathf.Ceil(scoreDifference / bpmInSeconds) * bpmInSeconds;
         forLoop = 0;
         while (forLoop < 24)
         {
@@ -416,13 +420,13 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
             {
                 vasenPalkkiProsA[forLoop] = vasenPalkkiProsA[forLoop] + palkinSuhteellinen;
                 sensei = "Too fast!";
-                yield return new UnityEngine.WaitForSeconds(0.00002f);
+                yield return new WaitForSeconds(0.00002f);
             }
             while (oikeaPalkkiPros[forLoop] > oikeaPalkkiProsA[forLoop])
             {
                 oikeaPalkkiProsA[forLoop] = oikeaPalkkiProsA[forLoop] + palkinSuhteellinen;
                 sensei = "Too slow!";
-                yield return new UnityEngine.WaitForSeconds(0.00002f);
+                yield return new WaitForSeconds(0.00002f);
             }
             if (!(pelaajanAjat[forLoop] >= metroniminAjat[forLoop] + globalVariables.viive)) scoreAccuracy += ((metroniminAjat[forLoop] + globalVariables.viive) - pelaajanAjat[forLoop]) * pisteidenKerroin;
             if (!(pelaajanAjat[forLoop] <= metroniminAjat[forLoop] + globalVariables.viive)) scoreAccuracy += (pelaajanAjat[forLoop] - (metroniminAjat[forLoop] + globalVariables.viive)) * pisteidenKerroin;
@@ -433,67 +437,67 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
         scoreAccuracy = scoreAccuracyTrue * pisteidenKerroin;
         scoreTime = scoreAccuracyTrue;
         sensei = string.Empty;
-        UnityEngine.Debug.Log("TALLENNA 24 LOKAALIT");
+        Debug.Log("TALLENNA 24 LOKAALIT");
         parasAika = "BestTimeLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
-        if (UnityEngine.PlayerPrefs.GetFloat(parasAika) == 0)
+        if (PlayerPrefs.GetFloat(parasAika) == 0)
         {
-            UnityEngine.PlayerPrefs.SetFloat(parasAika, scoreTime);
+            PlayerPrefs.SetFloat(parasAika, scoreTime);
             uusiEnnatys = true;
         }
-        if (!(scoreTime >= UnityEngine.PlayerPrefs.GetFloat(parasAika)))
+        if (!(scoreTime >= PlayerPrefs.GetFloat(parasAika)))
         {
             uusiEnnatys = true;
-            UnityEngine.PlayerPrefs.SetFloat(parasAika, scoreTime);
+            PlayerPrefs.SetFloat(parasAika, scoreTime);
         }
         ContinueNappi.SetActive(true);
         naytaTryAgain = true;
         annaNimi = true;
     }
-    public System.Collections.IEnumerator ONLYtallennaPelaajanNimiJaScore24TAPS()
+    public IEnumerator ONLYtallennaPelaajanNimiJaScore24TAPS()
     {
         naytaGUI = false;
         parasAika = "BestTimeLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
-        if (UnityEngine.PlayerPrefs.GetFloat(parasAika) == 0)
+        if (PlayerPrefs.GetFloat(parasAika) == 0)
         {
-            UnityEngine.PlayerPrefs.SetFloat(parasAika, scoreTime);
+            PlayerPrefs.SetFloat(parasAika, scoreTime);
             uusiEnnatys = true;
         }
-        if (!(scoreTime >= UnityEngine.PlayerPrefs.GetFloat(parasAika)))
+        if (!(scoreTime >= PlayerPrefs.GetFloat(parasAika)))
         {
             uusiEnnatys = true;
-            UnityEngine.PlayerPrefs.SetFloat(parasAika, scoreTime);
+            PlayerPrefs.SetFloat(parasAika, scoreTime);
         }
         if (uusiEnnatys == true)
         {
             parasNimi = "BestNameLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
             parasId = "BestIdLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
-            UnityEngine.PlayerPrefs.SetString(parasNimi, stringToEdit);
+            PlayerPrefs.SetString(parasNimi, stringToEdit);
         }
-        UnityEngine.PlayerPrefs.SetString("Player Name", stringToEdit);
+        PlayerPrefs.SetString("Player Name", stringToEdit);
         pelaajanNimi = stringToEdit;
         string hash = md5functions.Md5Sum(pelaajanNimi + scoreTime + globalVariables.gameTempo + globalVariables.gameMode + secretKey);
-        string addscore_url = addScoreUrl + "name=" + UnityEngine.WWW.EscapeURL(pelaajanNimi) + "&score=" + scoreTime + "&bpm=" + globalVariables.gameTempo + "&game_mode=" + globalVariables.gameMode + "&hash=" + hash + "&platform=3";
-        UnityEngine.WWW as_get = new UnityEngine.WWW(addscore_url);
+        string addscore_url = addScoreUrl + "name=" + WWW.EscapeURL(pelaajanNimi) + "&score=" + scoreTime + "&bpm=" + globalVariables.gameTempo + "&game_mode=" + globalVariables.gameMode + "&hash=" + hash + "&platform=3";
+        WWW as_get = new WWW(addscore_url);
         yield return as_get;
-        if (!string.IsNullOrEmpty(as_get.error)) UnityEngine.MonoBehaviour.print("There was an error posting the high score: " + as_get.error);
+        if (!string.IsNullOrEmpty(as_get.error)) print("There was an error posting the high score: " + as_get.error);
         else if (uusiEnnatys == true)
         {
             int id;
-            if (int.TryParse(as_get.text, out id)) UnityEngine.PlayerPrefs.SetInt(parasId, id);
+            if (int.TryParse(as_get.text, out id)) PlayerPrefs.SetInt(parasId, id);
         }
-        UnityEngine.Application.LoadLevel("24taps");
+        Application.LoadLevel("24taps");
     }
-    public System.Collections.IEnumerator tallennaPelaajanNimiJaScore24TAPS()
+    public IEnumerator tallennaPelaajanNimiJaScore24TAPS()
     {
         int id = default;
         naytaGUI = false;
-        UnityEngine.PlayerPrefs.SetString("Player Name", stringToEdit);
+        PlayerPrefs.SetString("Player Name", stringToEdit);
         pelaajanNimi = stringToEdit;
         string hash = md5functions.Md5Sum(pelaajanNimi + scoreTime + globalVariables.gameTempo + globalVariables.gameMode + secretKey);
-        string addscore_url = addScoreUrl + "name=" + UnityEngine.WWW.EscapeURL(pelaajanNimi) + "&score=" + scoreTime + "&bpm=" + globalVariables.gameTempo + "&game_mode=" + globalVariables.gameMode + "&hash=" + hash + "&platform=3";
-        UnityEngine.WWW as_get = new UnityEngine.WWW(addscore_url);
+        string addscore_url = addScoreUrl + "name=" + WWW.EscapeURL(pelaajanNimi) + "&score=" + scoreTime + "&bpm=" + globalVariables.gameTempo + "&game_mode=" + globalVariables.gameMode + "&hash=" + hash + "&platform=3";
+        WWW as_get = new WWW(addscore_url);
         yield return as_get;
-        if (!string.IsNullOrEmpty(as_get.error)) UnityEngine.MonoBehaviour.print("There was an error posting the high score: " + as_get.error);
+        if (!string.IsNullOrEmpty(as_get.error)) print("There was an error posting the high score: " + as_get.error);
         else
         {
             string highscore_url = highscoreUrl;
@@ -504,9 +508,9 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
         globalVariables.madeToTop10 = false;
         globalVariables.worldRecord = false;
         string getpositionUrl = this.getpositionUrl + "id=" + id + "&order=asc";
-        gp_get = new UnityEngine.WWW(getpositionUrl);
+        gp_get = new WWW(getpositionUrl);
         yield return gp_get;
-        if (!string.IsNullOrEmpty(gp_get.error)) UnityEngine.MonoBehaviour.print("There was an error getting the high score: " + gp_get.error);
+        if (!string.IsNullOrEmpty(gp_get.error)) print("There was an error getting the high score: " + gp_get.error);
         else
         {
             int.TryParse(gp_get.text, out int theInt);
@@ -529,21 +533,21 @@ public class skriptiVarasto : UnityEngine.MonoBehaviour
         {
             parasNimi = "BestNameLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
             parasId = "BestIdLevelBPM" + globalVariables.gameTempo + "GAMEMODE" + globalVariables.gameMode;
-            UnityEngine.PlayerPrefs.SetString(parasNimi, pelaajanNimi);
-            UnityEngine.PlayerPrefs.SetInt(parasId, id);
+            PlayerPrefs.SetString(parasNimi, pelaajanNimi);
+            PlayerPrefs.SetInt(parasId, id);
         }
         kokoScoreLista = "Loading scores\n(Internet access required)";
         if (!globalVariables.madeToTop10) highscoreUrl = globalVariables.highscore_url + "&game_mode=" + globalVariables.gameMode + "&order=asc";
         if (globalVariables.madeToTop10 == true) highscoreUrl = highscoreUrl + "bpm=" + globalVariables.gameTempo + "&game_mode=" + globalVariables.gameMode + "&order=asc";
-        hs_get = new UnityEngine.WWW(highscoreUrl);
+        hs_get = new WWW(highscoreUrl);
         yield return hs_get;
-        if (!string.IsNullOrEmpty(hs_get.error)) UnityEngine.MonoBehaviour.print("There was an error getting the high score: " + hs_get.error);
+        if (!string.IsNullOrEmpty(hs_get.error)) print("There was an error getting the high score: " + hs_get.error);
         else kokoScoreLista = hs_get.text;
         if (!tryAgain)
         {
             GUInaytaHighscore = true;
             naytaGUI = true;
         }
-        if (tryAgain == true) UnityEngine.Application.LoadLevel("mode");
+        if (tryAgain == true) Application.LoadLevel("mode");
     }
 }
