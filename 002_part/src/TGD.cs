@@ -11,7 +11,7 @@ public class TGD : MonoBehaviour
 	{
 		// Destroys the object once more than aika seconds have passed since Start; zero or
 		// negative aika removes it on the first frame.
-		if (!(Time.time - aikaAlkaa <= aika)) Destroy(this.gameObject);
+		if (Time.time - aikaAlkaa > aika) Destroy(this.gameObject);
 	}
 	public virtual void Main()
 	{

@@ -45,10 +45,10 @@ public class skriptiVarasto : MonoBehaviour
     private float palkkienKorkeusGrafiikassa;
     private float palkkienRako;
     private bool tryAgain;
-    private string secretKey;
-    public string addScoreUrl;
-    public string highscoreUrl;
-    public string getpositionUrl;
+    private string secretKey = "YOUR_SECRET_KEY";
+    public string addScoreUrl = "http://scores.example/MOT/addscore.php?";
+    public string highscoreUrl = "http://scores.example/MOT/display.php?";
+    public string getpositionUrl = "http://scores.example/MOT/getposition.php?";
     public WWW gp_get;
     public WWW hs_get;
     public float[] metroniminAjat;
@@ -57,13 +57,6 @@ public class skriptiVarasto : MonoBehaviour
     public float[] oikeaPalkkiPros;
     public float[] vasenPalkkiProsA;
     public float[] oikeaPalkkiProsA;
-    public skriptiVarasto()
-    {
-        secretKey = "YOUR_SECRET_KEY";
-        addScoreUrl = "http://scores.example/MOT/addscore.php?";
-        highscoreUrl = "http://scores.example/MOT/display.php?";
-        getpositionUrl = "http://scores.example/MOT/getposition.php?";
-    }
     public void Start()
     {
         varjoLeveys = Screen.width / 240;
@@ -97,32 +90,32 @@ public class skriptiVarasto : MonoBehaviour
     }
     public void Update()
     {
-        Text a = (Text)sunScoreTxt.GetComponent(typeof(Text));
+        Text sunScore = (Text)sunScoreTxt.GetComponent(typeof(Text));
         if (globalVariables.gameMode == 1)
             if (globalVariables.gameMode == 1 && !GUInaytaHighscore)
             {
-                if (!uusiEnnatys) a.text = "Your Score\n" + scoreAccuracy.ToString("#") + " ms";
-                if (uusiEnnatys == true) a.text = "Your new record!\n" + scoreAccuracy.ToString("#") + " ms";
-                Text x = (Text)senseiTxt.GetComponent(typeof(Text));
-                x.text = sensei;
+                if (!uusiEnnatys) sunScore.text = "Your Score\n" + scoreAccuracy.ToString("#") + " ms";
+                if (uusiEnnatys == true) sunScore.text = "Your new record!\n" + scoreAccuracy.ToString("#") + " ms";
+                Text senseiText = (Text)senseiTxt.GetComponent(typeof(Text));
+                senseiText.text = sensei;
             }
             else
             {
                 TryAgainNappi.SetActive(true);
-                a.text = string.Empty;
+                sunScore.text = string.Empty;
             }
         if (globalVariables.gameMode == 2)
             if (GUIpelaajanNimi == true)
             {
                 TryAgainNappi.SetActive(false);
                 if (uusiEnnatys == true) YourNewRecord.SetActive(true);
-                a.text = pelaajanAikaOn;
+                sunScore.text = pelaajanAikaOn;
             }
             else
             {
                 TryAgainNappi.SetActive(true);
                 YourNewRecord.SetActive(false);
-                a.text = string.Empty;
+                sunScore.text = string.Empty;
             }
     }
     public void NappiTryAgain()
@@ -234,13 +227,13 @@ public class skriptiVarasto : MonoBehaviour
             uusiEnnatys = true;
             Debug.Log("Ennätys ok! Eka aika.");
         }
-        if (!(scoreTime <= PlayerPrefs.GetFloat(parasAika)))
+        if (scoreTime > PlayerPrefs.GetFloat(parasAika))
         {
             Debug.Log("Ennätys ok! Parempi kuin ennen.");
             uusiEnnatys = true;
             PlayerPrefs.SetFloat(parasAika, scoreTime);
         }
-        if (!(scoreTime < 3600)) pelaajanAikaOn = "Time: " + Mathf.Floor(scoreTime / 3600).ToString("00") + ":" + Mathf.Floor((scoreTime % 3600) / 60).ToString("00") + ":" + Mathf.Floor((scoreTime % 3600) % 60).ToString("00");
+        if (scoreTime >= 3600) pelaajanAikaOn = "Time: " + Mathf.Floor(scoreTime / 3600).ToString("00") + ":" + Mathf.Floor((scoreTime % 3600) / 60).ToString("00") + ":" + Mathf.Floor((scoreTime % 3600) % 60).ToString("00");
         else pelaajanAikaOn = "Time: " + Mathf.Floor((scoreTime % 3600) / 60).ToString("00") + ":" + Mathf.Floor((scoreTime % 3600) % 60).ToString("00");
         GUIpelaajanNimi = true;
         naytaGUI = true;
@@ -306,20 +299,26 @@ public class skriptiVarasto : MonoBehaviour
     }
     public void naytaHighscore()
     {
-        string[] a = kokoScoreLista.Split("\n"[0]);
+        string[] lines = kokoScoreLista.Split("\n"[0]);
         GUILayout.BeginArea(new Rect(Screen.width / 340, Screen.width / 340 + Screen.height / 7, Screen.width, Screen.height / 1.169f));
         GUI.skin = bravaVanGUISkin;
         bravaVanGUISkin.box.fontSize = Screen.height / 19;
-        for (forLoop = 0; forLoop < a.Length; GUILayout.Box(a[forLoop], GUILayout.Height(Screen.height / 16)), forLoop++) bravaVanGUISkin.box.normal.textColor = Color.black;
+        forLoop = 0;
+        while (forLoop < lines.Length)
+        {
+            bravaVanGUISkin.box.normal.textColor = Color.black;
+            GUILayout.Box(lines[forLoop], GUILayout.Height(Screen.height / 16));
+            forLoop++;
+        }
         GUILayout.EndArea();
         GUILayout.BeginArea(new Rect(0, Screen.height / 7, Screen.width, Screen.height / 1.169f));
         forLoop = 0;
-        while (forLoop < a.Length)
+        while (forLoop < lines.Length)
         {
             bravaVanGUISkin.box.normal.textColor = Color.white;
             if (globalVariables.madeToTop10 == true && forLoop == varitaSija - 1) bravaVanGUISkin.box.normal.textColor = Color.yellow;
             if (!globalVariables.madeToTop10 && !globalVariables.worldRecord && forLoop == 3 && varitaSija == 100) bravaVanGUISkin.box.normal.textColor = Color.yellow;
-            GUILayout.Box(a[forLoop], GUILayout.Height(Screen.height / 16));
+            GUILayout.Box(lines[forLoop], GUILayout.Height(Screen.height / 16));
             forLoop++;
         }
         GUILayout.EndArea();
@@ -379,20 +378,18 @@ public class skriptiVarasto : MonoBehaviour
         pelaajanAjat[23] = globalVariables.pelaajanAika23;
         scoreAccuracyTrue = 0;
         scoreDifference = 0;
-        scoreAccuracyTrue = 0;
-        scoreDifference = 0;
         forLoop = 0;
         while (forLoop < 24)
         {
-            if (!(pelaajanAjat[forLoop] >= metroniminAjat[forLoop] + globalVariables.viive))
+            if (pelaajanAjat[forLoop] < metroniminAjat[forLoop] + globalVariables.viive)
             {
                 scoreAccuracyTrue += (metroniminAjat[forLoop] + globalVariables.viive) - pelaajanAjat[forLoop];
-                if (!((metroniminAjat[forLoop] + globalVariables.viive) - pelaajanAjat[forLoop] <= scoreDifference)) scoreDifference = (metroniminAjat[forLoop] + globalVariables.viive) - pelaajanAjat[forLoop];
+                if ((metroniminAjat[forLoop] + globalVariables.viive) - pelaajanAjat[forLoop] > scoreDifference) scoreDifference = (metroniminAjat[forLoop] + globalVariables.viive) - pelaajanAjat[forLoop];
             }
-            if (!(pelaajanAjat[forLoop] <= metroniminAjat[forLoop] + globalVariables.viive))
+            if (pelaajanAjat[forLoop] > metroniminAjat[forLoop] + globalVariables.viive)
             {
                 scoreAccuracyTrue += pelaajanAjat[forLoop] - (metroniminAjat[forLoop] + globalVariables.viive);
-                if (!(pelaajanAjat[forLoop] - (metroniminAjat[forLoop] + globalVariables.viive) <= scoreDifference)) scoreDifference = pelaajanAjat[forLoop] - (metroniminAjat[forLoop] + globalVariables.viive);
+                if (pelaajanAjat[forLoop] - (metroniminAjat[forLoop] + globalVariables.viive) > scoreDifference) scoreDifference = pelaajanAjat[forLoop] - (metroniminAjat[forLoop] + globalVariables.viive);
             }
             if (pelaajanAjat[forLoop] == metroniminAjat[forLoop] + globalVariables.viive) scoreAccuracyTrue += 0;
             forLoop++;
@@ -401,12 +398,12 @@ public class skriptiVarasto : MonoBehaviour
         forLoop = 0;
         while (forLoop < 24)
         {
-            if (!(pelaajanAjat[forLoop] >= metroniminAjat[forLoop] + globalVariables.viive))
+            if (pelaajanAjat[forLoop] < metroniminAjat[forLoop] + globalVariables.viive)
             {
                 vasenPalkkiPros[forLoop] = ((metroniminAjat[forLoop] + globalVariables.viive) - pelaajanAjat[forLoop]) / suhde;
                 oikeaPalkkiPros[forLoop] = 0;
             }
-            if (!(pelaajanAjat[forLoop] <= metroniminAjat[forLoop] + globalVariables.viive))
+            if (pelaajanAjat[forLoop] > metroniminAjat[forLoop] + globalVariables.viive)
             {
                 oikeaPalkkiPros[forLoop] = (pelaajanAjat[forLoop] - (metroniminAjat[forLoop] + globalVariables.viive)) / suhde;
                 vasenPalkkiPros[forLoop] = 0;
@@ -428,10 +425,10 @@ public class skriptiVarasto : MonoBehaviour
                 sensei = "Too slow!";
                 yield return new WaitForSeconds(0.00002f);
             }
-            if (!(pelaajanAjat[forLoop] >= metroniminAjat[forLoop] + globalVariables.viive)) scoreAccuracy += ((metroniminAjat[forLoop] + globalVariables.viive) - pelaajanAjat[forLoop]) * pisteidenKerroin;
-            if (!(pelaajanAjat[forLoop] <= metroniminAjat[forLoop] + globalVariables.viive)) scoreAccuracy += (pelaajanAjat[forLoop] - (metroniminAjat[forLoop] + globalVariables.viive)) * pisteidenKerroin;
-            if (!(vasenPalkkiProsA[forLoop] <= vasenPalkkiPros[forLoop])) vasenPalkkiProsA[forLoop] = vasenPalkkiPros[forLoop];
-            if (!(oikeaPalkkiProsA[forLoop] <= oikeaPalkkiPros[forLoop])) oikeaPalkkiProsA[forLoop] = oikeaPalkkiPros[forLoop];
+            if (pelaajanAjat[forLoop] < metroniminAjat[forLoop] + globalVariables.viive) scoreAccuracy += ((metroniminAjat[forLoop] + globalVariables.viive) - pelaajanAjat[forLoop]) * pisteidenKerroin;
+            if (pelaajanAjat[forLoop] > metroniminAjat[forLoop] + globalVariables.viive) scoreAccuracy += (pelaajanAjat[forLoop] - (metroniminAjat[forLoop] + globalVariables.viive)) * pisteidenKerroin;
+            if (vasenPalkkiProsA[forLoop] > vasenPalkkiPros[forLoop]) vasenPalkkiProsA[forLoop] = vasenPalkkiPros[forLoop];
+            if (oikeaPalkkiProsA[forLoop] > oikeaPalkkiPros[forLoop]) oikeaPalkkiProsA[forLoop] = oikeaPalkkiPros[forLoop];
             forLoop++;
         }
         scoreAccuracy = scoreAccuracyTrue * pisteidenKerroin;
@@ -444,7 +441,7 @@ public class skriptiVarasto : MonoBehaviour
             PlayerPrefs.SetFloat(parasAika, scoreTime);
             uusiEnnatys = true;
         }
-        if (!(scoreTime >= PlayerPrefs.GetFloat(parasAika)))
+        if (scoreTime < PlayerPrefs.GetFloat(parasAika))
         {
             uusiEnnatys = true;
             PlayerPrefs.SetFloat(parasAika, scoreTime);
@@ -462,7 +459,7 @@ public class skriptiVarasto : MonoBehaviour
             PlayerPrefs.SetFloat(parasAika, scoreTime);
             uusiEnnatys = true;
         }
-        if (!(scoreTime >= PlayerPrefs.GetFloat(parasAika)))
+        if (scoreTime < PlayerPrefs.GetFloat(parasAika))
         {
             uusiEnnatys = true;
             PlayerPrefs.SetFloat(parasAika, scoreTime);
