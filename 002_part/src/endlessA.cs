@@ -5,10 +5,10 @@ using UnityEngine;
 
 public class endlessA : MonoBehaviour {
 
-	public double bpm; //bpm
-	public float gain;
-	public int signatureHi; //amount of ticks per beat
-	public int signatureLo; //size of a beat (4 - quarter note, 8 - eight note, etc..)
+	public double bpm = 140; //bpm
+	public float gain = 0.5f;
+	public int signatureHi = 4; //amount of ticks per beat
+	public int signatureLo = 4; //size of a beat (4 - quarter note, 8 - eight note, etc..)
 
 	private double nextTick; // The next tick, measured in dspTime (warning: not accurate!)
 	private float amp = 0.0f;
@@ -31,13 +31,6 @@ public class endlessA : MonoBehaviour {
 	public Camera maincamera;
 	public Color color1, color2;
 
-
-	public endlessA () {
-		bpm = 140;
-		gain = 0.5f;
-		signatureHi = 4;
-		signatureLo = 4;
-	}
 
 	public void Start () {
 
@@ -134,11 +127,10 @@ public class endlessA : MonoBehaviour {
 	}
 
 	public void Update () {
-		// object.Equals on the boxed numbers detects a new sprite index without touching sprites
-		// on the audio thread.
-		if (!object.Equals(naytaSprite, naytaSpriteKaytossa))
+		// A new sprite index set on the audio thread is shown here, on the main thread.
+		if (naytaSprite != naytaSpriteKaytossa)
 		{
-			GetComponent<SpriteRenderer>().sprite = numerot[(int)naytaSprite];
+			GetComponent<SpriteRenderer>().sprite = numerot[naytaSprite];
 			naytaSpriteKaytossa = naytaSprite; 
 		}
 
@@ -165,8 +157,8 @@ public class endlessA : MonoBehaviour {
 		
 	}
 
-	private object naytaSpriteKaytossa;
-	private object naytaSprite;
+	private int naytaSpriteKaytossa = -1;
+	private int naytaSprite = -1;
 
 
 	public void StartMetronome () {
