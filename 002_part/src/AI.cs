@@ -15,11 +15,8 @@ public class AI : MonoBehaviour
 	}
 	public virtual void kongonLuo()
 	{
-		agent = this.GetComponent<NavMeshAgent>();
+		agent = GetComponent<NavMeshAgent>();
 		// Requires a NavMeshAgent on this object and at least one target in kohteet.
 		agent.SetDestination(kohteet[0].transform.position);
-	}
-	public virtual void Main()
-	{
 	}
 }

@@ -1,13 +1,10 @@
 using System;
 using UnityEngine;
 
+/// <summary>
+/// Empty placeholder; the component adds no behaviour of its own.
+/// </summary>
 [Serializable]
 public class EndlessLite : MonoBehaviour
 {
-	/// <summary>
-	/// Empty placeholder; the component adds no behaviour of its own.
-	/// </summary>
-	public virtual void Main()
-	{
-	}
 }

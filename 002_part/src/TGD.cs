@@ -11,9 +11,6 @@ public class TGD : MonoBehaviour
 	{
 		// Destroys the object once more than aika seconds have passed since Start; zero or
 		// negative aika removes it on the first frame.
-		if (Time.time - aikaAlkaa > aika) Destroy(this.gameObject);
-	}
-	public virtual void Main()
-	{
+		if (Time.time - aikaAlkaa > aika) Destroy(gameObject);
 	}
 }

@@ -9,12 +9,8 @@ public class UIhighscore: MonoBehaviour {
 	public GameObject ennatykset; 
 	public WWW hs_get;
 
-	public string highscoreUrlHaku, kokoScoreListaIII, highscoreUrl;
+	public string highscoreUrlHaku, kokoScoreListaIII, highscoreUrl = "http://scoreserver.example/MOT/highscores.php?";
 	public int listaKehissa;
-
-	public UIhighscore () {
-        highscoreUrl="http://scoreserver.example/MOT/highscores.php?";
-	}
 
 
 	public void Start ()

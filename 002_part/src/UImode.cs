@@ -7,8 +7,6 @@ using UnityEngine.UI;
 public class UImode : MonoBehaviour {
 
     public GameObject tempoBPM, sliderValue, peliMoodiOtsikko, alaotsikko, sliderGameObject, VerySlowButton, ModeratelyButton, FastButton, nuoliI, nuoliII, newTemposUnlocked, allTemposAvailable;
-	public UImode () {
-	}
 
 	public void Update ()
     {

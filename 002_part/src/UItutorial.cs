@@ -4,9 +4,6 @@ public class UItutorial : MonoBehaviour {
 
     public GameObject ohje24, ohjeEndless;
 
-	public UItutorial () {
-	}
-
     /// <summary>
     /// Shows the instructions for the current mode; any mode other than 1 or 2 shows none.
     /// </summary>

@@ -4,10 +4,4 @@ using UnityEngine;
 /// Holds no state or behaviour.
 /// </summary>
 public class mainosJS : MonoBehaviour {
-
-	public mainosJS () {
-	}
-
-	public void Main ()	{
-	}
 }
