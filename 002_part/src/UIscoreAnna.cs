@@ -138,8 +138,8 @@ public class UIscoreAnna : MonoBehaviour
 				{
 					sunScore.text = "Your new record!\n" + scoreAccuracy.ToString("#") + " ms";
 				}
-				var sensei2 = (Text) senseiTxt.GetComponent(typeof(Text));
-				sensei2.text = sensei;
+				var senseiText = (Text) senseiTxt.GetComponent(typeof(Text));
+				senseiText.text = sensei;
 			}
 			else
 			{
@@ -341,7 +341,7 @@ public class UIscoreAnna : MonoBehaviour
 		yield return as_get;
 		if (!string.IsNullOrEmpty(as_get.error))
 		{
-			MonoBehaviour.print("There was an error posting the high score: " + as_get.error);
+			print("There was an error posting the high score: " + as_get.error);
 		}
 		else
 		{
@@ -360,7 +360,7 @@ public class UIscoreAnna : MonoBehaviour
 		yield return gp_get;
 		if (!string.IsNullOrEmpty(gp_get.error))
 		{
-			MonoBehaviour.print("There was an error getting the high score: " + gp_get.error);
+			print("There was an error getting the high score: " + gp_get.error);
 		}
 		else
 		{
@@ -399,7 +399,7 @@ public class UIscoreAnna : MonoBehaviour
 		yield return hs_get;
 		if (!string.IsNullOrEmpty(hs_get.error))
 		{
-			MonoBehaviour.print("There was an error getting the high score: " + hs_get.error);
+			print("There was an error getting the high score: " + hs_get.error);
 		}
 		else
 		{
@@ -588,7 +588,7 @@ public class UIscoreAnna : MonoBehaviour
 		yield return as_get;
 		if (!string.IsNullOrEmpty(as_get.error))
 		{
-			MonoBehaviour.print("There was an error posting the high score: " + as_get.error);
+			print("There was an error posting the high score: " + as_get.error);
 		}
 		else if (uusiEnnatys == true)
 		{
@@ -616,7 +616,7 @@ public class UIscoreAnna : MonoBehaviour
 		yield return as_get;
 		if (!string.IsNullOrEmpty(as_get.error))
 		{
-			MonoBehaviour.print("There was an error posting the high score: " + as_get.error);
+			print("There was an error posting the high score: " + as_get.error);
 		}
 		else
 		{
@@ -635,7 +635,7 @@ public class UIscoreAnna : MonoBehaviour
 		yield return gp_get;
 		if (!string.IsNullOrEmpty(gp_get.error))
 		{
-			MonoBehaviour.print("There was an error getting the high score: " + gp_get.error);
+			print("There was an error getting the high score: " + gp_get.error);
 		}
 		else
 		{
@@ -677,7 +677,7 @@ public class UIscoreAnna : MonoBehaviour
 		yield return hs_get;
 		if (!string.IsNullOrEmpty(hs_get.error))
 		{
-			MonoBehaviour.print("There was an error getting the high score: " + hs_get.error);
+			print("There was an error getting the high score: " + hs_get.error);
 		}
 		else
 		{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Calibration scene driven by globalVariables.gameMode: 4 shows instructions, 3 runs the metronome
@@ -157,8 +158,8 @@ public class calibrateOS : MonoBehaviour
 		}
 
 
-	 	RadialSliderValue.GetComponent<UnityEngine.UI.Image>().fillAmount = sliderArvo;
-	 	UnityEngine.UI.Text pelaajanIskunNumeroTxtText = pelaajanIskunNumeroTxt.GetComponent<UnityEngine.UI.Text>();
+	 	RadialSliderValue.GetComponent<Image>().fillAmount = sliderArvo;
+	 	Text pelaajanIskunNumeroTxtText = pelaajanIskunNumeroTxt.GetComponent<Text>();
 
 	 	// Shows taps remaining, counting down from 8; the "#" format prints nothing for zero.
 	 	if(tooSoon == false)

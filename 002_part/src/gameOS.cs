@@ -586,7 +586,7 @@ public class gameOS : MonoBehaviour {
 			pelaajanAjat[pelaajanIskunNumero] = Time.time;
 			pelaajanIskunNumero = (pelaajanIskunNumero + 1) % 8;
 			pelaajanKaikkiNumero++;
-			if(iskunNumero-9 < pelaajanKaikkiNumero-1) GameOver();
+			if(iskunNumero-(countIn+1) < pelaajanKaikkiNumero-1) GameOver();
 			valahdys();
 		}
 	}
