@@ -323,7 +323,7 @@ public class UIscoreAnna : MonoBehaviour
 
 	public virtual IEnumerator ENDLESStallenna()
 	{
-		var id = default(int);
+		int id = 0;
 		var sunScore = (Text) sunScoreTxt.GetComponent(typeof(Text));
 		sunScore.text = string.Empty;
 		TryAgainNappi.SetActive(false);
@@ -601,7 +601,7 @@ public class UIscoreAnna : MonoBehaviour
 
 	public virtual IEnumerator tallennaPelaajanNimiJaScore24TAPS()
 	{
-		var id = default(int);
+		int id = 0;
 		var sunScore = (Text) sunScoreTxt.GetComponent(typeof(Text));
 		sunScore.text = string.Empty;
 		TryAgainNappi.SetActive(false);

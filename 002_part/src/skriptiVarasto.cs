@@ -240,7 +240,7 @@ public class skriptiVarasto : MonoBehaviour
     }
     public IEnumerator ENDLESStallenna()
     {
-        int id = default;
+        int id = 0;
         Debug.Log("function ENDLESStallenna()");
         naytaGUI = false;
         GUIpelaajanNimi = false;
@@ -486,7 +486,7 @@ public class skriptiVarasto : MonoBehaviour
     }
     public IEnumerator tallennaPelaajanNimiJaScore24TAPS()
     {
-        int id = default;
+        int id = 0;
         naytaGUI = false;
         PlayerPrefs.SetString("Player Name", stringToEdit);
         pelaajanNimi = stringToEdit;
